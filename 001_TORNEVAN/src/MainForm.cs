@@ -1259,7 +1259,7 @@ namespace TORNEVAN
 					_isLayoutCalled = true;
 					if (SplashScreen.SplashForm != null) SplashScreen.SplashForm.Owner = this;
 					this.Activate();
-					FileManager.SplashScreen.CloseForm();
+					SplashScreen.CloseForm();
 					tmrSplash.Start();
 				}
 			}

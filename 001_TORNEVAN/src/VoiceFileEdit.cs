@@ -13,7 +13,7 @@ namespace TORNEVAN
 	/// <summary>
 	/// VoiceFileEdit の概要の説明です。
 	/// </summary>
-	public class VoiceFileEdit : Framework.Controls.CommonForm
+	public class VoiceFileEdit : CommonForm
 	{
 		/// <summary>
 		/// These are the return codes of the RiffMgr calls as read by GetResultString. Negative

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.IO.MemoryMappedFiles;
+using System.Windows.Forms;
+
+namespace TORNEVAN
+{
+	/// <summary>
+	/// Entry point: works from the exe's folder (FolderSettings builds every folder from the
+	/// current directory), shows the splash and runs the main window.
+	/// </summary>
+	public class StartupObject
+	{
+		public static SharedMemory sharedMemory = new SharedMemory();
+
+		[STAThread]
+		static void Main()
+		{
+			Environment.CurrentDirectory = Path.GetDirectoryName(Application.ExecutablePath);
+			SplashScreen.ShowSplashScreen();
+			Application.Run(new MainForm());
+		}
+	}
+
+	/// <summary>
+	/// Publishes the main window handle in the shared memory block "TORNEVAN".
+	/// </summary>
+	public class SharedMemory
+	{
+		private MemoryMappedFile _map = MemoryMappedFile.CreateOrOpen("TORNEVAN", 8);
+
+		public void WriteHandle(IntPtr handle)
+		{
+			using (MemoryMappedViewAccessor view = _map.CreateViewAccessor())
+				view.Write(0, handle.ToInt64());
+		}
+	}
+}
