@@ -10,7 +10,7 @@ using System.Globalization;
 using System.Data;
 
 using FMUtility				= FileManager.FolderSettings;
-using AppUtil				= SourceLibrary.Com.AppUtil;
+using AppUtil				= TORNEVAN.AppUtil;
 using CMFile				= FileManager.CMListFile;
 using DriveInfo				= SourceLibrary.Com.DriveInfo;
 using FileManager;
