@@ -10,7 +10,14 @@ namespace ErrorLogger
 	{
 		Information = 0,
 		Error = 1,
-		Warning = 2
+		Warning = 2,
+		FILE = Error,
+		File = Error,
+		ERR = Error,
+		ERROR = Error,
+		UnHandled = Error,
+		LocalTORNEVAN = Error,
+		DEBUG = Information
 	}
 
 	public class ErrorLog	

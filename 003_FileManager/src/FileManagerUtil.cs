@@ -293,7 +293,7 @@ namespace FileManager
                 // Folder names come from the resources, so they follow the current culture. Paths
                 // are built from Environment.CurrentDirectory, so they depend on the process
                 // working directory at the time of the call, not on where the executable lives.
-                string defaultDA300Dir = String.Format("{0}\\{1}", Environment.CurrentDirectory, FileManagerUtil.GetMessage("ID_FOLDER_MYPROJECTS_DA300"));
+                string defaultDA300Dir = String.Format("{0}/{1}", Environment.CurrentDirectory, FileManagerUtil.GetMessage("ID_FOLDER_MYPROJECTS_DA300"));
                 System.IO.DirectoryInfo diFolder = new System.IO.DirectoryInfo(defaultDA300Dir);
                 // DefaultDir is cleared first. If a later step throws, DefaultDir is left empty,
                 // while any folder fields already assigned keep their new paths.
@@ -306,13 +306,13 @@ namespace FileManager
                 // FullName stores an absolute path, even if the composed path contained relative
                 // parts.
                 _da300WorkingDir = diFolder.FullName;
-                System.IO.DirectoryInfo diFolderCM = new System.IO.DirectoryInfo(String.Format("{0}\\{1}", Environment.CurrentDirectory, FileManagerUtil.GetMessage("ID_FOLDER_CM")));
+                System.IO.DirectoryInfo diFolderCM = new System.IO.DirectoryInfo(String.Format("{0}/{1}", Environment.CurrentDirectory, FileManagerUtil.GetMessage("ID_FOLDER_CM")));
                 if (diFolderCM.Exists == false)
                 {
                     diFolderCM.Create();
                 }
                 _cmLib = diFolderCM.FullName;
-                System.IO.DirectoryInfo diFolderBGM = new System.IO.DirectoryInfo(String.Format("{0}\\{1}", Environment.CurrentDirectory, FileManagerUtil.GetMessage("ID_FOLDER_BGM")));
+                System.IO.DirectoryInfo diFolderBGM = new System.IO.DirectoryInfo(String.Format("{0}/{1}", Environment.CurrentDirectory, FileManagerUtil.GetMessage("ID_FOLDER_BGM")));
                 if (diFolderBGM.Exists == false)
                 {
                     diFolderBGM.Create();
@@ -321,7 +321,7 @@ namespace FileManager
 
                 // Unlike the other three folders, the default project folder is only composed
                 // here. It is never checked for or created.
-                _defaultDir = String.Format("{0}\\{1}", Environment.CurrentDirectory, FileManagerUtil.GetMessage("ID_FOLDER_DEFAULT"));
+                _defaultDir = String.Format("{0}/{1}", Environment.CurrentDirectory, FileManagerUtil.GetMessage("ID_FOLDER_DEFAULT"));
             }
             catch (Exception exc)
             {

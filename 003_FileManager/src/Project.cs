@@ -323,19 +323,19 @@ namespace FileManager
                 if (!System.IO.Directory.Exists(setupPath))
                     throw new FileException(setupPath + "\n" + FileManagerUtil.GetMessage("ID_DEFAULTDIR_NOTFOUND"));
 
-                if (!System.IO.File.Exists(setupPath + @"\" + _projectFile.GetSetupFilename()))
+                if (!System.IO.File.Exists(setupPath + @"/" + _projectFile.GetSetupFilename()))
                     throw new FileException(FileManagerUtil.GetMessage("ID_SETUP_FILE_NOT_FOUND"));
 
-                if (!System.IO.File.Exists(setupPath + @"\" + _projectFile.GetKeyFilename()))
+                if (!System.IO.File.Exists(setupPath + @"/" + _projectFile.GetKeyFilename()))
                     throw new FileException(FileManagerUtil.GetMessage("ID_KEY_FILE_NOT_FOUND"));
 
-                if (!System.IO.File.Exists(setupPath + @"\" + _projectFile.GetCMListFilename()))
+                if (!System.IO.File.Exists(setupPath + @"/" + _projectFile.GetCMListFilename()))
                     throw new FileException(FileManagerUtil.GetMessage("ID_CM_FILE_NOT_FOUND"));
 
-                if (!System.IO.File.Exists(setupPath + @"\" + _projectFile.GetPlFilename()))
+                if (!System.IO.File.Exists(setupPath + @"/" + _projectFile.GetPlFilename()))
                     throw new FileException(FileManagerUtil.GetMessage("ID_PL_FILE_NOT_FOUND"));
 
-                if (!System.IO.File.Exists(setupPath + @"\" + _projectFile.GetBGMListFilename()))
+                if (!System.IO.File.Exists(setupPath + @"/" + _projectFile.GetBGMListFilename()))
                     throw new FileException(FileManagerUtil.GetMessage("ID_BGM_FILE_NOT_FOUND"));
 
 
@@ -346,24 +346,24 @@ namespace FileManager
                 // File.Copy calls throw in that case because they do not overwrite.
                 di.CreateSubdirectory(newProjectName);
 
-                String szProjectRoot = String.Format(@"{0}\{1}", projectPath, newProjectName);
+                String szProjectRoot = String.Format(@"{0}/{1}", projectPath, newProjectName);
                 // The .prj is written before the work files are copied, so a later copy failure
                 // leaves a .prj in the new folder.
                 _projectFile.Create(newProjectName, szProjectRoot);	// .prj
 
                 String szDestFile;
 
-                szDestFile = szProjectRoot + @"\" + _projectFile.GetSetupFilename();
-                String szKeyFile = szProjectRoot + @"\" + _projectFile.GetKeyFilename();
-                String szCmFile = szProjectRoot + @"\" + _projectFile.GetCMListFilename();
-                String szPlFile = szProjectRoot + @"\" + _projectFile.GetPlFilename();
-                String szBgmFile = szProjectRoot + @"\" + _projectFile.GetBGMListFilename();
+                szDestFile = szProjectRoot + @"/" + _projectFile.GetSetupFilename();
+                String szKeyFile = szProjectRoot + @"/" + _projectFile.GetKeyFilename();
+                String szCmFile = szProjectRoot + @"/" + _projectFile.GetCMListFilename();
+                String szPlFile = szProjectRoot + @"/" + _projectFile.GetPlFilename();
+                String szBgmFile = szProjectRoot + @"/" + _projectFile.GetBGMListFilename();
 
-                System.IO.File.Copy(setupPath + @"\" + _projectFile.GetSetupFilename(), szDestFile);
-                System.IO.File.Copy(setupPath + @"\" + _projectFile.GetKeyFilename(), szKeyFile);
-                System.IO.File.Copy(setupPath + @"\" + _projectFile.GetCMListFilename(), szCmFile);
-                System.IO.File.Copy(setupPath + @"\" + _projectFile.GetPlFilename(), szPlFile);
-                System.IO.File.Copy(setupPath + @"\" + _projectFile.GetBGMListFilename(), szBgmFile);
+                System.IO.File.Copy(setupPath + @"/" + _projectFile.GetSetupFilename(), szDestFile);
+                System.IO.File.Copy(setupPath + @"/" + _projectFile.GetKeyFilename(), szKeyFile);
+                System.IO.File.Copy(setupPath + @"/" + _projectFile.GetCMListFilename(), szCmFile);
+                System.IO.File.Copy(setupPath + @"/" + _projectFile.GetPlFilename(), szPlFile);
+                System.IO.File.Copy(setupPath + @"/" + _projectFile.GetBGMListFilename(), szBgmFile);
 
                 // The work files are opened from the copies in the project folder, not from
                 // setupPath, so edits never touch the source set.
@@ -377,8 +377,8 @@ namespace FileManager
             {
                 // Cleanup only happens for an over-long path; Directory.Delete without recursion
                 // only removes the folder if it is still empty.
-                if (System.IO.Directory.Exists(projectPath + @"\" + newProjectName))
-                    System.IO.Directory.Delete(projectPath + @"\" + newProjectName);
+                if (System.IO.Directory.Exists(projectPath + @"/" + newProjectName))
+                    System.IO.Directory.Delete(projectPath + @"/" + newProjectName);
 
                 throw e;
             }
@@ -420,35 +420,35 @@ namespace FileManager
                 {
                     // ProjectPath is the folder holding the .prj, so work files are expected next
                     // to it.
-                    szDestFile = String.Format(@"{0}\{1}", _projectFile.ProjectPath, filename);
+                    szDestFile = String.Format(@"{0}/{1}", _projectFile.ProjectPath, filename);
                     _setupFile.Open(szDestFile);
                 }
 
                 filename = _projectFile.GetKeyFilename();
                 if (filename.Length > 0)
                 {
-                    szDestFile = String.Format(@"{0}\{1}", _projectFile.ProjectPath, filename);
+                    szDestFile = String.Format(@"{0}/{1}", _projectFile.ProjectPath, filename);
                     _keyFile.Open(szDestFile);
                 }
 
                 filename = _projectFile.GetCMListFilename();
                 if (filename.Length > 0)
                 {
-                    szDestFile = String.Format(@"{0}\{1}", _projectFile.ProjectPath, filename);
+                    szDestFile = String.Format(@"{0}/{1}", _projectFile.ProjectPath, filename);
                     _cmListFile.Open(szDestFile);
                 }
 
                 filename = _projectFile.GetPlFilename();
                 if (filename.Length > 0)
                 {
-                    szDestFile = String.Format(@"{0}\{1}", _projectFile.ProjectPath, filename);
+                    szDestFile = String.Format(@"{0}/{1}", _projectFile.ProjectPath, filename);
                     _playListFile.Open(szDestFile);
                 }
 
                 filename = _projectFile.GetBGMListFilename();
                 if (filename.Length > 0)
                 {
-                    szDestFile = String.Format(@"{0}\{1}", _projectFile.ProjectPath, filename);
+                    szDestFile = String.Format(@"{0}/{1}", _projectFile.ProjectPath, filename);
                     _bgmListFile.Open(szDestFile);
                 }
             }
@@ -628,16 +628,16 @@ namespace FileManager
             filename[3] = FileManagerUtil.DefSetupFileName;
 
             String[] destPath = new String[FileManagerUtil.ExpImpBinFileCount]; 
-            destPath[0] = FileManagerUtil.SCRDir + @"\" + FileManagerUtil.DefCMScheduleFileName; 
-            destPath[1] = FileManagerUtil.SCRDir + @"\" + FileManagerUtil.DefBGMScheduleFileName; 
-            destPath[2] = FileManagerUtil.SCRDir + @"\" + FileManagerUtil.DefKeyConfFileName; 
-            destPath[3] = FileManagerUtil.SETUPDir + @"\" + FileManagerUtil.DefSetupFileName;
+            destPath[0] = FileManagerUtil.SCRDir + @"/" + FileManagerUtil.DefCMScheduleFileName; 
+            destPath[1] = FileManagerUtil.SCRDir + @"/" + FileManagerUtil.DefBGMScheduleFileName; 
+            destPath[2] = FileManagerUtil.SCRDir + @"/" + FileManagerUtil.DefKeyConfFileName; 
+            destPath[3] = FileManagerUtil.SETUPDir + @"/" + FileManagerUtil.DefSetupFileName;
 
             ArrayList al = new ArrayList();
             for (int i = 0; i < filename.Length; i++)
             {
                 FPath fp = new FPath();
-                fp.sourcePath = _projectFile.ProjectPath + @"\" + filename[i];
+                fp.sourcePath = _projectFile.ProjectPath + @"/" + filename[i];
                 // An empty drive gives bare file names instead of full device paths; the three
                 // schedule/key binaries go under SCRDir and setup under SETUPDir.
                 if (driveSelected == "")
@@ -679,11 +679,11 @@ namespace FileManager
             for (int i = 0; i < filename.Length; i++)
             {
                 FPath fp = new FPath();
-                fp.destPath = _projectFile.ProjectPath + @"\" + destName[i];
+                fp.destPath = _projectFile.ProjectPath + @"/" + destName[i];
                 if (driveSelected == "")
                     fp.sourcePath = filename[i];
                 else
-                    fp.sourcePath = driveSelected + sourcePath[i] + @"\"+ filename[i];
+                    fp.sourcePath = driveSelected + sourcePath[i] + @"/"+ filename[i];
                 al.Add(fp);
             }
 
@@ -701,11 +701,11 @@ namespace FileManager
 			{
 				// These use the fixed default names, not the names read from the .prj, so a
 				// project listing other names still converts these files.
-				string szPlFile = _projectFile.ProjectPath + @"\" + FileManagerUtil.DefPlayListFileName;
-				string szKeyFile = _projectFile.ProjectPath + @"\" + FileManagerUtil.DefKeyFileName;
-				string szKeyConfFile = _projectFile.ProjectPath + @"\" + FileManagerUtil.DefKeyConfFileName;
-				string szCmFile = _projectFile.ProjectPath + @"\" + FileManagerUtil.DefCMScheduleFileName;
-				string szBgmFile = _projectFile.ProjectPath + @"\" + FileManagerUtil.DefBGMScheduleFileName;
+				string szPlFile = _projectFile.ProjectPath + @"/" + FileManagerUtil.DefPlayListFileName;
+				string szKeyFile = _projectFile.ProjectPath + @"/" + FileManagerUtil.DefKeyFileName;
+				string szKeyConfFile = _projectFile.ProjectPath + @"/" + FileManagerUtil.DefKeyConfFileName;
+				string szCmFile = _projectFile.ProjectPath + @"/" + FileManagerUtil.DefCMScheduleFileName;
+				string szBgmFile = _projectFile.ProjectPath + @"/" + FileManagerUtil.DefBGMScheduleFileName;
 
 				System.IO.FileInfo fi = new System.IO.FileInfo(szPlFile);
 				if (!fi.Exists)
@@ -773,11 +773,11 @@ namespace FileManager
 			try
 			{
 				// ファイル名取得。
-				string szPlFile = _projectFile.ProjectPath + @"\" + FileManagerUtil.DefPlayListFileName;
-				string szKeyFile = _projectFile.ProjectPath + @"\" + FileManagerUtil.DefKeyFileName;
-				string szKeyConfFile = _projectFile.ProjectPath + @"\" + FileManagerUtil.DefKeyConfFileName;
-				string szCmFile = _projectFile.ProjectPath + @"\" + FileManagerUtil.DefCMScheduleFileName;
-				string szBgmFile = _projectFile.ProjectPath + @"\" + FileManagerUtil.DefBGMScheduleFileName;
+				string szPlFile = _projectFile.ProjectPath + @"/" + FileManagerUtil.DefPlayListFileName;
+				string szKeyFile = _projectFile.ProjectPath + @"/" + FileManagerUtil.DefKeyFileName;
+				string szKeyConfFile = _projectFile.ProjectPath + @"/" + FileManagerUtil.DefKeyConfFileName;
+				string szCmFile = _projectFile.ProjectPath + @"/" + FileManagerUtil.DefCMScheduleFileName;
+				string szBgmFile = _projectFile.ProjectPath + @"/" + FileManagerUtil.DefBGMScheduleFileName;
 
 				// Both schedule binaries must exist, since bin2scr_plist_convert reads them
 				// together into the playlist script.
@@ -853,35 +853,35 @@ namespace FileManager
             String szDestFile = "";
             if (filename.Length > 0)
             {
-                szDestFile = string.Format(@"{0}\{1}", newDir, filename);
+                szDestFile = string.Format(@"{0}/{1}", newDir, filename);
                 _setupFile.SaveAs(szDestFile);
             }
 
             filename = _projectFile.GetKeyFilename();
             if (filename.Length > 0)
             {
-                szDestFile = string.Format(@"{0}\{1}", newDir, filename);
+                szDestFile = string.Format(@"{0}/{1}", newDir, filename);
                 _keyFile.SaveAs(szDestFile);
             }
 
             filename = _projectFile.GetCMListFilename();
             if (filename.Length > 0)
             {
-                szDestFile = string.Format(@"{0}\{1}", newDir, filename);
+                szDestFile = string.Format(@"{0}/{1}", newDir, filename);
                 _cmListFile.SaveAs(szDestFile);
             }
 
             filename = _projectFile.GetPlFilename();
             if (filename.Length > 0)
             {
-                szDestFile = string.Format(@"{0}\{1}", newDir, filename);
+                szDestFile = string.Format(@"{0}/{1}", newDir, filename);
                 _playListFile.SaveAs(szDestFile);
             }
 
             filename = _projectFile.GetBGMListFilename();
             if (filename.Length > 0)
             {
-                szDestFile = string.Format(@"{0}\{1}", newDir, filename);
+                szDestFile = string.Format(@"{0}/{1}", newDir, filename);
                 _bgmListFile.SaveAs(szDestFile);
             }
 

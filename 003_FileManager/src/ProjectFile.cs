@@ -385,7 +385,7 @@ namespace FileManager
 
                 // The file name is the project name plus ".prj" inside filePath, e.g. "Shop1" in
                 // C:\P gives C:\P\Shop1.prj, overwriting any existing file.
-                String szFile = String.Format(@"{0}\{1}.prj", filePath, prjName);
+                String szFile = String.Format(@"{0}/{1}.prj", filePath, prjName);
 
 
                 // 指定したfilePath配下に"prjName.prj"というファイル名でxmlファイルを作成 
@@ -474,7 +474,7 @@ namespace FileManager
                 char[] sep = new char[]{'\\', '/'};
                 String[] strArr = fileName.Split(sep);
                 for (int i = 0; i < strArr.Length - 1; i++)
-                    filePath = filePath + strArr[i] + "\\";
+                    filePath = filePath + strArr[i] + "/";
 
                 // A bare file name with no folder leaves filePath empty, and it stays empty.
                 if (filePath.Length > 0)
