@@ -1,8 +1,11 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Resources;
 using System.Windows.Forms;
 using FileManager;
+using DriveInfo = SourceLibrary.Com.DriveInfo;
 
 namespace TORNEVAN
 {
@@ -65,6 +68,27 @@ namespace TORNEVAN
 		public static PortSettings GetPortSettings()
 		{
 			return GetConfig().GetPortSettings();
+		}
+
+		/// <summary>
+		/// Targets of the transfer screens: element 0 the root file system (the root drive OriginalCM
+		/// and OriginalBGM leave out), then the device (ID_DEVICE_NAME), then each file system mounted
+		/// under /media or /mnt, where removable media appear; Letter is the mount path.
+		/// </summary>
+		public static ArrayList GetDriveList()
+		{
+			ArrayList drives = new ArrayList();
+			drives.Add(new DriveInfo("/", "ローカル ディスク"));
+			drives.Add(new DriveInfo(GetMessage("ID_DEVICE_NAME"), "本体 (USB)"));
+			foreach (string line in File.ReadAllLines("/proc/mounts"))
+			{
+				// "device mount-path type options ..."; a blank in the path is written as \040.
+				string[] field = line.Split(' ');
+				string path = Regex.Replace(field[1], @"\\[0-7]{3}", m => ((char)Convert.ToInt32(m.Value.Substring(1), 8)).ToString());
+				if ((path + "/").StartsWith("/media/") || (path + "/").StartsWith("/mnt/"))
+					drives.Add(new DriveInfo(path, Path.GetFileName(path) + " (" + field[2] + ")"));
+			}
+			return drives;
 		}
 
 		/// <summary>Lets the window messages run while a long operation waits.</summary>

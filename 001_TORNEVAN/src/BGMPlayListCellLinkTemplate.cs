@@ -13,6 +13,9 @@ namespace TORNEVAN
     //---------------------------------
     class BGMPlayListCellLinkTemplate : Link
     {
+        // 編集リンクの列インデックス
+        public const int ColIndexEdit = 3;
+
         /// <summary>
         /// Only the EditLnk column shows text; any other column gives null and so shows an empty
         /// link.

@@ -17,6 +17,11 @@ namespace TORNEVAN
     {
         #region フィールド
 
+        // 列インデックス (ID, 名前, 音量)
+        public const int ColIndexId = 0;
+        public const int ColIndexName = 1;
+        public const int ColIndexVolume = 2;
+
         /// <summary>
         /// Chooses which PlayList property this template reads and writes, so one instance serves
         /// exactly one column.

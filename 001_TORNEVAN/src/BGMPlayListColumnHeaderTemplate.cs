@@ -2,6 +2,7 @@ using System.Drawing;
 
 using SourceGrid2.BehaviorModels;
 using SourceGrid2.Cells.Virtual;
+using ColumnHeader = SourceGrid2.Cells.Virtual.ColumnHeader;
 
 namespace TORNEVAN
 {

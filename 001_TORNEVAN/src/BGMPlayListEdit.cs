@@ -21,7 +21,6 @@ namespace TORNEVAN
 {
 	#region TORNEVAN Namespaces
 
-	using TORNEVAN.Data;
 
 	#endregion
 

@@ -2,6 +2,7 @@ using System;
 
 
 using SourceGrid2.Cells.Virtual;
+using RowHeader = SourceGrid2.Cells.Virtual.RowHeader;
 using SourceGrid2.BehaviorModels;
 using SourceLibrary.Windows.Forms;
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Collections;
 using SourceGrid2;
 using SourceGrid2.Cells.Real;
-using LdDataFiles;
 using Framework;
 using SourceLibrary;
 

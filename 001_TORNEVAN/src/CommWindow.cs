@@ -78,6 +78,9 @@ namespace TORNEVAN
 			this.Controls.Add(this.listBox1);
 			this.Name = "CommWindow";
 			this.Opacity = 0;
+			// Mono draws an Opacity 0 window without a compositing manager, so it is also placed off screen.
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+			this.Location = new System.Drawing.Point(-10000, -10000);
 			this.ShowInTaskbar = false;
 			this.Text = "Communication Window";
 			this.Load += new System.EventHandler(this.CommWindow_Load);

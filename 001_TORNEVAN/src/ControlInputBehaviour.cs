@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DMMDS;
 using SourceGrid2;
 using SourceGrid2.BehaviorModels;
 using SourceGrid2.Cells;

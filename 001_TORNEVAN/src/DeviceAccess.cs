@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Framework.Controls;
 using Framework.Controls.ControlListView;
 using SourceGrid2;
+using DriveInfo = SourceLibrary.Com.DriveInfo;
 namespace TORNEVAN
 {
 	/// <summary>
@@ -32,7 +33,7 @@ namespace TORNEVAN
 		private string _driveSelected;
 		private string _driveDescription;
 
-		private const string _tempDir = @"\TMP";
+		private const string _tempDir = @"/TMP";
         private const int _enableScreenTimerInterval = 1;
 
 		public DeviceAccess(Framework.Controls.Frame wFrame):base()
@@ -531,7 +532,7 @@ namespace TORNEVAN
 						}
 						else
 						{
-							DirectoryInfo dir = new DirectoryInfo(_driveSelected+@"\");
+							DirectoryInfo dir = new DirectoryInfo(_driveSelected+@"/");
 							if(!dir.Exists)
 							{
 								DisplayLog(string.Format(AppUtil.GetMessage("ID_INSERT_DISK"), _driveSelected));
@@ -540,7 +541,7 @@ namespace TORNEVAN
 							}
 							else
 							{
-								fileList = AppUtil.GetActiveProject().GetExportPath(_driveSelected+@"\");
+								fileList = AppUtil.GetActiveProject().GetExportPath(_driveSelected+@"/");
 
 								DisplayLog(AppUtil.GetMessage("ID_EXP_COPY"));
 								AppUtil.MDIForm.StatusBar.Text = AppUtil.GetMessage("ID_EXP_COPY");
@@ -653,7 +654,7 @@ namespace TORNEVAN
 					}
 					else
 					{
-						System.IO.DirectoryInfo dir = new DirectoryInfo(_driveSelected+@"\");
+						System.IO.DirectoryInfo dir = new DirectoryInfo(_driveSelected+@"/");
 						if(!dir.Exists)
 						{
 							DisplayLog(string.Format(AppUtil.GetMessage("ID_INSERT_DISK"), _driveSelected));
@@ -661,7 +662,7 @@ namespace TORNEVAN
 							tmrEnableScreen.Start();
 							return;
 						}
-						fileList = AppUtil.GetActiveProject().GetImportPath(_driveSelected+@"\");
+						fileList = AppUtil.GetActiveProject().GetImportPath(_driveSelected+@"/");
 
 						DisplayLog(AppUtil.GetMessage("ID_IMP_COPY"));
 						AppUtil.MDIForm.StatusBar.Text = AppUtil.GetMessage("ID_IMP_RCV");

@@ -12,7 +12,6 @@ using System.Diagnostics;
 using Framework;
 using Framework.Controls;
 using Framework.Controls.OLBar;
-using Framework.Resources;
 
 using ErrorLogger;
 using FileManager;

@@ -14,6 +14,7 @@ using System.Globalization;
 using FileManager;
 using ErrorLogger;
 using Framework.Controls.ControlListView;
+using DriveInfo = SourceLibrary.Com.DriveInfo;
 
 namespace TORNEVAN
 {
@@ -42,8 +43,8 @@ namespace TORNEVAN
         private const int _gridHeightPercent = 40;
         private const int _listHeightPercent = 22;
 
-        private const string _tempDir = @"\TMP";
-        private const string _deviceBgmDir = @"\BGM";
+        private const string _tempDir = @"/TMP";
+        private const string _deviceBgmDir = @"/BGM";
         private const string _bgmListDir = @"\BGM";
         private const string _bgmFileName = @"\BGM.LST";
         private const string _bgmFileExt = ".wma";
@@ -1270,7 +1271,7 @@ namespace TORNEVAN
                         this.EnableScreen(true);
                         return true;
                     }
-                    string temp = bgmLibPath + @"\" + this.grdOriginalBGM[row, 1].ToString();
+                    string temp = bgmLibPath + @"/" + this.grdOriginalBGM[row, 1].ToString();
                     // A file missing from the library also ends the whole pass and leaves the grid
                     // row as it is.
                     if (!File.Exists(temp))
@@ -1473,7 +1474,7 @@ namespace TORNEVAN
                 // the connected device through ConnectToDevice and SendFile.
                 if (driveTiles.SelectedItem.Title != AppUtil.GetMessage("ID_OCM_DEVICE"))
                 {
-                    if (!Directory.Exists(driveTiles.SelectedItem.Title + @"\"))
+                    if (!Directory.Exists(driveTiles.SelectedItem.Title + @"/"))
                     {
                         MessageBox.Show(AppUtil.GetMessage("MSG_OCM_NO_DRIVE"), AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
@@ -1511,7 +1512,7 @@ namespace TORNEVAN
                     {
                         if (this._deviceBGMData.BGM.GetValue(i).ToString() != string.Empty)
                         {
-                            oldFileList[counter++] = bgmLibPath + @"\" + (this._deviceBGMData.BGM.GetValue(i)).ToString();
+                            oldFileList[counter++] = bgmLibPath + @"/" + (this._deviceBGMData.BGM.GetValue(i)).ToString();
                         }
                         else
                         {
@@ -1520,7 +1521,7 @@ namespace TORNEVAN
                         }
                         // i + 1 turns the zero-based slot index into the number in the file name,
                         // as described at _encodedFileName.
-                        tempString = @"\" + string.Format(_encodedFileName, i + 1);
+                        tempString = @"/" + string.Format(_encodedFileName, i + 1);
                         newFileList[i] = devicePathName + tempString;
                         tempFileList[i] = tempPath + tempString;
                     }
@@ -1618,14 +1619,14 @@ namespace TORNEVAN
                     {
                         if (this._deviceBGMData.BGM.GetValue(i).ToString() != string.Empty)
                         {
-                            oldFileList[counter++] = bgmLibPath + @"\" + (this._deviceBGMData.BGM.GetValue(i)).ToString() + (_bgmFileExt);
+                            oldFileList[counter++] = bgmLibPath + @"/" + (this._deviceBGMData.BGM.GetValue(i)).ToString() + (_bgmFileExt);
                         }
                         else
                         {
                             oldFileList[counter++] = null;
                             continue;
                         }
-                        tempString = @"\" + string.Format(_encodedFileName, (i + 1));
+                        tempString = @"/" + string.Format(_encodedFileName, (i + 1));
                         newFileList[i] = devicePathName + tempString;
                         tempFileList[i] = tempPath + tempString;                        
                     }
@@ -2396,10 +2397,10 @@ namespace TORNEVAN
             string selectedFilePath = openFile.FileName;
             // The folder of the last pick is kept and offered as the starting folder on the next
             // browse.
-            _bgmDialogInitialDir = selectedFilePath.Substring(0, selectedFilePath.LastIndexOf(@"\"));
+            _bgmDialogInitialDir = selectedFilePath.Substring(0, selectedFilePath.LastIndexOf(@"/"));
             
             string bgmLibPath = folders.BGMLib;
-            string completeFilePath = bgmLibPath + selectedFilePath.Substring(selectedFilePath.LastIndexOf(@"\"));
+            string completeFilePath = bgmLibPath + selectedFilePath.Substring(selectedFilePath.LastIndexOf(@"/"));
             
             // Validation runs on the source file before anything is copied, so a rejected file
             // never reaches the library.
@@ -2442,7 +2443,7 @@ namespace TORNEVAN
             // The header values are written into the first selected row, the row this pick
             // replaces.
             int lastIndex = this.grdOriginalBGM.Selection.SelectedRows[0].Index;            
-            int lastIndexOf = (selectedFilePath.LastIndexOf(@"\")) + 1;            
+            int lastIndexOf = (selectedFilePath.LastIndexOf(@"/")) + 1;            
             int lastIndexOf2 = selectedFilePath.LastIndexOf(".");            
             string temp = (selectedFilePath.Substring(lastIndexOf));            
             string temp1 = temp.Substring(0, temp.LastIndexOf("."));            

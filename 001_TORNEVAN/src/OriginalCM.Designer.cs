@@ -92,7 +92,7 @@ namespace TORNEVAN
 		const int _gridHeightPercent = 40; 
 		const int _listHeightPercent = 22;
 		const string _tempDir = @"\TMP";
-		const string _deviceCmDir = @"\CM";
+		const string _deviceCmDir = @"/CM";
 		const string _cmListDir = @"\CM";
 		const string _cmFileName = @"\CM.LST";
 		const string _cmFileExt = ".wav";
@@ -1444,7 +1444,7 @@ namespace TORNEVAN
 					return true;
 				}
 
-				string deleteFrom = CmDir + "\\" + grdOriginalCM[rowIndex, 1];
+				string deleteFrom = CmDir + "/" + grdOriginalCM[rowIndex, 1];
 
 				if (!File.Exists(deleteFrom))
 				{
@@ -1655,7 +1655,7 @@ namespace TORNEVAN
 				}
  
 				if (driveTiles.SelectedItem.Title != AppUtil.GetMessage("ID_OCM_DEVICE") &&
-					!Directory.Exists(driveTiles.SelectedItem.Title + @"\"))
+					!Directory.Exists(driveTiles.SelectedItem.Title + @"/"))
 				{
 					System.Windows.Forms.MessageBox.Show(AppUtil.GetMessage("MSG_OCM_NO_DRIVE"), 
 														 AppUtil.ApplicationName, 
@@ -1673,7 +1673,7 @@ namespace TORNEVAN
 					string tempDir, encodeDir, msgString;
 
 					tempDir = AppUtil.GetActiveProject().GetProjectFile().ProjectPath;
-					tempDir = tempDir + @"\TMP";
+					tempDir = tempDir + @"/TMP";
 					encodeDir = driveTiles.SelectedItem.Title + _deviceCmDir;
 					if (LibraryDirectory.Equals(encodeDir))
 					{
@@ -1699,7 +1699,7 @@ namespace TORNEVAN
 					{
 						if(_deviceCMData.CM.GetValue(i).ToString() != string.Empty)
 						{
-							localFiles[nonNull++] = LibraryDirectory + "\\" +
+							localFiles[nonNull++] = LibraryDirectory + "/" +
 								_deviceCMData.CM.GetValue(i).ToString();
 						}
 						else 
@@ -1708,7 +1708,7 @@ namespace TORNEVAN
 							continue;
 						}
 
-						msgString = @"\" + string.Format(_encodedFileName, i+1);
+						msgString = @"/" + string.Format(_encodedFileName, i+1);
 
 						encodedFiles[i] = encodeDir + msgString;
 						tempFiles[i] = tempDir + msgString;
@@ -1792,7 +1792,7 @@ namespace TORNEVAN
 					string tempDir, encodeDir, msgString;
 
 					tempDir = AppUtil.GetActiveProject().GetProjectFile().ProjectPath;
-					tempDir = tempDir + @"\TMP";
+					tempDir = tempDir + @"/TMP";
 					encodeDir = driveTiles.SelectedItem.Title + _deviceCmDir;
 					if (LibraryDirectory.Equals(encodeDir))
 					{
@@ -1818,7 +1818,7 @@ namespace TORNEVAN
 					{
 						if(_deviceCMData.CM.GetValue(i).ToString() != string.Empty)
 						{
-							localFiles[nonNull++] = LibraryDirectory + "\\" +
+							localFiles[nonNull++] = LibraryDirectory + "/" +
 								_deviceCMData.CM.GetValue(i).ToString();
 						}
 						else 
@@ -1827,7 +1827,7 @@ namespace TORNEVAN
 							continue;
 						}
 
-						msgString = @"\" + string.Format(_encodedFileName, i+1);
+						msgString = @"/" + string.Format(_encodedFileName, i+1);
 
 						encodedFiles[i] = encodeDir + msgString;
 						tempFiles[i] = tempDir + msgString;
@@ -2566,13 +2566,13 @@ namespace TORNEVAN
 			}
 			string selectedFilePath = fOpen.FileName;
 			
-			_cmDialogInitialDir = selectedFilePath.Substring(0, selectedFilePath.LastIndexOf(@"\"));
+			_cmDialogInitialDir = selectedFilePath.Substring(0, selectedFilePath.LastIndexOf(@"/"));
 			
 			string selectedFileName;
 
 			string backgroundFiles = AppUtil.GetFolderSettings().CMLib;
 
-			selectedFileName = selectedFilePath.Substring(selectedFilePath.LastIndexOf(@"\"));
+			selectedFileName = selectedFilePath.Substring(selectedFilePath.LastIndexOf(@"/"));
 			string cmBrowseFileName = backgroundFiles + selectedFileName;
 
 			if (!WAVFileHeaderValidation(selectedFilePath))
@@ -2618,7 +2618,7 @@ namespace TORNEVAN
 			#region DataAdding
 
 			int currentIndex = grdOriginalCM.Selection.SelectedRows[0].Index;
-			int startIndex = selectedFilePath.LastIndexOf(@"\") + 1;
+			int startIndex = selectedFilePath.LastIndexOf(@"/") + 1;
 			string cmName = selectedFilePath.Substring(startIndex);
 			grdOriginalCM[currentIndex, 1].Value = cmName;
 

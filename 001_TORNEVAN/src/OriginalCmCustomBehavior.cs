@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 
 
-using ERROR_CODE = Framework.Error.ERROR_CODE;
 
 
 namespace TORNEVAN

@@ -9,9 +9,6 @@ using ErrorLogger;
 using Framework;
 using FileManager;
 using SourceLibrary;
-using SourceLibrary.Category;
-using SourceLibrary.Category.SourceHandler;
-using SourceLibrary.UI;
 
 namespace TORNEVAN
 {
