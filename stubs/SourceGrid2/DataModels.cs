@@ -25,7 +25,7 @@ namespace SourceGrid2.DataModels
             EnableEdit = true;
         }
 
-        public Type ValueType { get; private set; }
+        internal Type ValueType { get; private set; }
         public EditableMode EditableMode { get; set; }
         public bool EnableEdit { get; set; }
         /// <summary>An empty entry gives null instead of an empty value.</summary>

@@ -17,6 +17,7 @@ namespace SourceGrid2
         private Selection selection;
         private VScrollBar vScroll = new VScrollBar();
         private HScrollBar hScroll = new HScrollBar();
+        private bool vShown, hShown;    // the scroll bars' Visible reads false until the form shows
         private ToolTip toolTip;
         private int fixedRows, fixedColumns;
         private bool redraw = true;
@@ -202,7 +203,7 @@ namespace SourceGrid2
             {
                 if (columns[c].AutoSizeMode == SourceGrid2.AutoSizeMode.None)
                     continue;
-                int add = c == last ? extra - given : (stretchable == 0 ? extra / ColumnsCount : extra * columns[c].Width / stretchable);
+                int add = c == last ? extra - given : extra * columns[c].Width / Math.Max(1, stretchable);
                 columns[c].Width += add;
                 given += add;
             }
@@ -241,9 +242,9 @@ namespace SourceGrid2
             Invalidate();
         }
 
-        private int ContentWidth { get { return ClientSize.Width - (vScroll.Visible ? vScroll.Width : 0); } }
-        private int ContentHeight { get { return ClientSize.Height - (hScroll.Visible ? hScroll.Height : 0); } }
-        private int FirstScrollRow { get { return fixedRows + (vScroll.Visible ? vScroll.Value : 0); } }
+        private int ContentWidth { get { return ClientSize.Width - (vShown ? vScroll.Width : 0); } }
+        private int ContentHeight { get { return ClientSize.Height - (hShown ? hScroll.Height : 0); } }
+        private int FirstScrollRow { get { return fixedRows + vScroll.Value; } }
 
         private int FixedHeight()
         {
@@ -258,7 +259,7 @@ namespace SourceGrid2
             int x = 0;
             for (int c = 0; c < column; c++)
                 x += columns[c].Width;
-            return column >= fixedColumns && hScroll.Visible ? x - hScroll.Value : x;
+            return column >= fixedColumns ? x - hScroll.Value : x;
         }
 
         private int SpanWidth(int column, int span)
@@ -356,13 +357,13 @@ namespace SourceGrid2
             }
             else
                 hScroll.Value = 0;
-            vScroll.Visible = v;
-            hScroll.Visible = h;
+            vScroll.Visible = vShown = v;
+            hScroll.Visible = hShown = h;
         }
 
         private void EnsureVisible(int row)
         {
-            if (!vScroll.Visible || row < fixedRows)
+            if (!vShown || row < fixedRows)
                 return;
             if (row < FirstScrollRow)
             {
@@ -390,7 +391,7 @@ namespace SourceGrid2
 
         internal void InvalidateCell(Position pos)
         {
-            Invalidate();
+            Invalidate(CellRectangle(pos));
         }
 
         /// <summary>Called before a row leaves the grid: an edit in it is cancelled.</summary>
@@ -552,7 +553,18 @@ namespace SourceGrid2
             Cells.Real.Cell cell = CellAt(toolTipCell.Row, toolTipCell.Column) as Cells.Real.Cell;
             if (toolTip == null)
                 toolTip = new ToolTip();
-            toolTip.SetToolTip(this, cell == null ? null : cell.ToolTipText);
+            if (cell == null || string.IsNullOrEmpty(cell.ToolTipText))
+                toolTip.Hide(this);
+            else
+                toolTip.Show(cell.ToolTipText, this, e.X, e.Y + 20);
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            toolTipCell = Position.Empty;
+            if (toolTip != null)
+                toolTip.Hide(this);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
@@ -601,7 +613,7 @@ namespace SourceGrid2
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
-            if (vScroll.Visible)
+            if (vShown)
                 vScroll.Value = Math.Max(0, Math.Min(vScroll.Maximum - vScroll.LargeChange + 1, vScroll.Value - e.Delta / 120 * 3));
         }
 
@@ -633,7 +645,7 @@ namespace SourceGrid2
             if (e.Handled)
                 return;
             pos = FocusCellPosition;
-            int page = vScroll.Visible ? vScroll.LargeChange : RowsCount;
+            int page = vShown ? vScroll.LargeChange : RowsCount;
             switch (e.KeyCode)
             {
                 case Keys.Up: case Keys.Down: case Keys.PageUp: case Keys.PageDown:

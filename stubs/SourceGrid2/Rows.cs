@@ -22,7 +22,7 @@ namespace SourceGrid2
             Cells = new ICell[grid.ColumnsCount];
         }
 
-        public GridVirtual Grid { get; private set; }
+        internal GridVirtual Grid { get; private set; }
         public int Index { get; internal set; }
         public int Height { get; internal set; }
 
@@ -93,7 +93,7 @@ namespace SourceGrid2
         internal List<ColumnInfo> List = new List<ColumnInfo>();
 
         public ColumnInfo this[int index] { get { return List[index]; } }
-        public int Count { get { return List.Count; } }
+        internal int Count { get { return List.Count; } }
     }
 
     /// <summary>The selected rows of a grid (selection is always by whole rows).</summary>
