@@ -691,7 +691,8 @@ namespace TORNEVAN
 		public void Listener()
 		{
 			_commWindow = new CommWindow(_autoEvent);
-			_commWindow.ShowDialog();
+			// Under Mono a modal dialog disables the forms of every thread, so the hidden window runs as a plain form.
+			System.Windows.Forms.Application.Run(_commWindow);
 		}
 
 		/// <summary>
