@@ -60,7 +60,7 @@ namespace TORNEVAN
         private const string _bgmCountKey = " ";
         private const string _bgmKey = "bgm{0:000}";
         private const string _bgmFilter = "{0} (*.wma)|*.jma";
-        private const string _bgmWild = @"bg00???0.jma";
+        private const string _bgmWild = @"BG00???0.jma";
         private const float _bitRate = 16f;
         private const int _chNum1 = 1;
         private const int _chNum2 = 2;
@@ -1619,7 +1619,7 @@ namespace TORNEVAN
                     {
                         if (this._deviceBGMData.BGM.GetValue(i).ToString() != string.Empty)
                         {
-                            oldFileList[counter++] = bgmLibPath + @"/" + (this._deviceBGMData.BGM.GetValue(i)).ToString() + (_bgmFileExt);
+                            oldFileList[counter++] = bgmLibPath + @"/" + (this._deviceBGMData.BGM.GetValue(i)).ToString();
                         }
                         else
                         {
@@ -1805,7 +1805,7 @@ namespace TORNEVAN
             grdOriginalBGM[0, 6] = new SourceGrid2.Cells.Real.Header(AppUtil.GetMessage("ID_OCM_BITRATE"), ColHeaderModel1, ColumnBehavior);
             this.grdOriginalBGM[0, 6].Behaviors.Add(SourceGrid2.BehaviorModels.Unselectable.Default);
 
-            mnuOriginalBgmCntxtMenu.MenuItems.Remove(mnuDelete);
+            if (mnuOriginalBgmCntxtMenu.MenuItems.Contains(mnuDelete)) mnuOriginalBgmCntxtMenu.MenuItems.Remove(mnuDelete);
             string bgmLibPath = (AppUtil.GetFolderSettings()).BGMLib;
             DirectoryInfo libraryDir = new DirectoryInfo(bgmLibPath);
             
@@ -1815,7 +1815,7 @@ namespace TORNEVAN
             {
                 MessageBox.Show(AppUtil.GetMessage("ERR_OBGM_NO_LIB"), AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 DisplayLog(AppUtil.GetMessage("ERR_OBGM_NO_LIB"));
-                mnuOriginalBgmCntxtMenu.MenuItems.Remove(this.mnuBrowse);
+                if (mnuOriginalBgmCntxtMenu.MenuItems.Contains(this.mnuBrowse)) mnuOriginalBgmCntxtMenu.MenuItems.Remove(this.mnuBrowse);
             }
             else
             {
@@ -2247,7 +2247,7 @@ namespace TORNEVAN
             // The number of visible lines is the list height over the item height; a height of 130
             // with items of 13 gives 10. After the add, the list scrolls down one line while more
             // items exist than fit, keeping the newest entry in view.
-            int visibleItemCount = lstLog.Height / lstLog.GetItemHeight(0);
+            int visibleItemCount = lstLog.Height / lstLog.ItemHeight;
             lstLog.Items.Add(itemToBeLogged);
 
             if ((lstLog.TopIndex) < (lstLog.Items.Count - visibleItemCount))

@@ -102,7 +102,7 @@ namespace TORNEVAN
 		const string _cmCountKey = " ";
 		const string _cmKey = "cm{0:000}";
 		const string _cmFilter = @"{0} (*.wav)|*.wav";
-		const string _cmWild = @"cm00???0.jav";
+		const string _cmWild = @"CM00???0.jav";
 		const float _bitRate = 16.0F;
 		const int _chNum1 = 1;
 		const int _chNum2 = 2;
@@ -2032,7 +2032,7 @@ namespace TORNEVAN
 			#endregion ColumnHeaders
 
 			// Context menu initial removal
-			mnuOriginalCmCntxtMenu.MenuItems.Remove(mnuDelete);
+			if (mnuOriginalCmCntxtMenu.MenuItems.Contains(mnuDelete)) mnuOriginalCmCntxtMenu.MenuItems.Remove(mnuDelete);
 
 			string backgroundFiles = AppUtil.GetFolderSettings().CMLib;
 			DirectoryInfo cmDir = new DirectoryInfo(backgroundFiles);
@@ -2043,7 +2043,7 @@ namespace TORNEVAN
 													 MessageBoxButtons.OK,
 													 MessageBoxIcon.Error);
 				DisplayLog(AppUtil.GetMessage("ERR_OCM_NO_LIB"));
-				mnuOriginalCmCntxtMenu.MenuItems.Remove(mnuBrowse);
+				if (mnuOriginalCmCntxtMenu.MenuItems.Contains(mnuBrowse)) mnuOriginalCmCntxtMenu.MenuItems.Remove(mnuBrowse);
 				return;
 			}
 
@@ -2423,7 +2423,7 @@ namespace TORNEVAN
 				mnuOutput.MenuItems.Add(mnuClearOutput);
 			}
 			
-			int displayLength = lstLog.Height/lstLog.GetItemHeight(0);
+			int displayLength = lstLog.Height/lstLog.ItemHeight;
 
 
 			lstLog.Items.Add(itemToBeLogged);
