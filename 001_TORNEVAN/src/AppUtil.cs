@@ -73,12 +73,13 @@ namespace TORNEVAN
 		/// <summary>
 		/// Targets of the transfer screens: element 0 the root file system (the root drive OriginalCM
 		/// and OriginalBGM leave out), then the device (ID_DEVICE_NAME), then each file system mounted
-		/// under /media or /mnt, where removable media appear; Letter is the mount path.
+		/// under /media or /mnt, where removable media appear. Letter is the mount path, which the
+		/// screens join with "/" ("" for the root, as "//" is no path to Mono).
 		/// </summary>
 		public static ArrayList GetDriveList()
 		{
 			ArrayList drives = new ArrayList();
-			drives.Add(new DriveInfo("/", "ローカル ディスク"));
+			drives.Add(new DriveInfo("", "ルート (/)"));
 			drives.Add(new DriveInfo(GetMessage("ID_DEVICE_NAME"), "本体 (USB)"));
 			foreach (string line in File.ReadAllLines("/proc/mounts"))
 			{

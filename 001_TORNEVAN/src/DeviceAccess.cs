@@ -399,7 +399,7 @@ namespace TORNEVAN
 		{
 			// Number of whole rows that fit in the box. The list scrolls one row per added entry
 			// only while entries sit below the visible area, so the newest line stays in view.
-			int noOfVisibleItems = lstLog.Height/lstLog.GetItemHeight(0);
+			int noOfVisibleItems = lstLog.Height/lstLog.ItemHeight;
 			lstLog.Items.Add(itemToBeLogged);
 			if(lstLog.TopIndex < (lstLog.Items.Count - noOfVisibleItems) )
 				lstLog.TopIndex = lstLog.TopIndex + 1;
