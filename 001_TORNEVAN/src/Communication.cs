@@ -691,8 +691,7 @@ namespace TORNEVAN
 		public void Listener()
 		{
 			_commWindow = new CommWindow(_autoEvent);
-			// Under Mono a modal dialog disables the forms of every thread, so the hidden window runs as a plain form.
-			System.Windows.Forms.Application.Run(_commWindow);
+			_commWindow.Show();
 		}
 
 		/// <summary>
@@ -700,20 +699,17 @@ namespace TORNEVAN
 		/// </summary>
 		public long Initialize(bool bLog, ref string errMsg)
 		{
-			// The event must exist before the listener thread starts, because the thread hands it
-			// to the window it creates.
+			// The event must exist before the window is created, because it is handed to the window.
 			_autoEvent = new AutoResetEvent(false);
-			_callback = new Thread( new ThreadStart(this.Listener));
-
-			_callback.IsBackground = true;
-			_callback.Start();
+			// Mono's X11 driver is not safe with windows on two threads (they race on each other's
+			// events), so the window lives on the caller's UI thread, whose loop delivers the replies.
+			Listener();
 			
-			// Blocks until the event is signalled the first time. _commWindow is created on the
-			// listener thread, so its handle is read only after this point.
+			// The window's Load signals the event the first time.
 			_autoEvent.WaitOne();
 
 			long error;
-			// The native layer is given the handle of the window on the listener thread. Replies
+			// The native layer is given the handle of the hidden window. Replies
 			// to every asynchronous call arrive through that window.
 			error = JCCPInitialize(bLog, _commWindow.Handle);
 			
@@ -737,13 +733,7 @@ namespace TORNEVAN
 		/// </summary>
 		public long Finish()
 		{
-			// Closing the window ends ShowDialog on the listener thread. The short sleep gives it
-			// time to do so before the thread is aborted and the native layer is finished.
 			_commWindow.Close();
-			
-			Thread.Sleep(100);
-			
-			_callback.Abort();
 			
 			return JCCPFinish();
 		}
