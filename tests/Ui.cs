@@ -22,7 +22,8 @@ namespace Tests
 		{
 			Seen.Clear();
 			Queue<object> queue = new Queue<object>(answers);
-			HashSet<Form> done = new HashSet<Form>();
+			// Forms already open (an outer dialog, when called from inside an answer) are not answered.
+			HashSet<Form> done = new HashSet<Form>(OpenForms());
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += delegate
 			{
@@ -60,6 +61,8 @@ namespace Tests
 			string dir = Path.Combine(Path.GetTempPath(), "tornevan-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			Environment.CurrentDirectory = dir;
+			// CONFIG.XML sits beside the exe (here the test dll): each test starts from the defaults.
+			File.Delete(TORNEVAN.AppUtil.ConfigFilePath);
 			return dir;
 		}
 	}

@@ -706,10 +706,10 @@ namespace TORNEVAN
 					return;
 				}
 			}
-			DialogResult = DialogResult.OK;
-			// _isOk must be set before Close so the Closing handler skips the save prompt for a
-			// confirmed dialog.
+			// _isOk must be set before DialogResult (Mono raises Closing when it is set) and Close so
+			// the Closing handler skips the save prompt for a confirmed dialog.
 			_isOk = true;
+			DialogResult = DialogResult.OK;
 			Close();
 		}
 

@@ -660,9 +660,10 @@ namespace TORNEVAN
                     return;
                 }
             }
-            this.DialogResult = DialogResult.OK;
-            // Set before Close, so the Closing handler skips the unsaved-changes prompt.
+            // Set before DialogResult (Mono raises Closing when it is set) and Close, so the
+            // Closing handler skips the unsaved-changes prompt.
             _isOk = true;
+            this.DialogResult = DialogResult.OK;
             Close();
         }
         private void PlayListEdit_Closing(object sender, System.ComponentModel.CancelEventArgs e)

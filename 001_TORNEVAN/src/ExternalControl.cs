@@ -1360,7 +1360,7 @@ namespace TORNEVAN
 		{
 			// Number of whole rows that fit, e.g. a 160-pixel list with 16-pixel rows shows 10.
 			// Index 0 is accepted even while the list is empty.
-			int VisibleItems = lstLog.Height / lstLog.GetItemHeight(0);
+			int VisibleItems = lstLog.Height / lstLog.ItemHeight;
 			lstLog.Items.Add(itemToBeLogged);
 			// The list scrolls one row only when the new item falls below the visible area, so the
 			// latest entry stays in view while the user can still scroll back.

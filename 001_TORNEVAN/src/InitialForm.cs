@@ -531,7 +531,7 @@ namespace TORNEVAN
 				// Each project is expected at <folder>\<folder name>.prj. A folder whose file
 				// fails with FileException is logged and skipped; other exceptions reach the
 				// caller.
-				System.IO.FileInfo file = new System.IO.FileInfo(projectDir.FullName + "\\" + projectDir.Name + ".prj");
+				System.IO.FileInfo file = new System.IO.FileInfo(projectDir.FullName + "/" + projectDir.Name + ".prj");
 				FileManager.ProjectFile prjFile = new FileManager.PADA300ProjectFile();
 
 				try 
@@ -572,14 +572,14 @@ namespace TORNEVAN
 				int row = grdRecentProject.Selection.SelectedRows[0].Index;
 				string prjDir = AppUtil.GetFolderSettings().DA300WorkingDir;
 				// The folder name comes from the column 0 cell of the selected row.
-				prjDir = prjDir + "\\" + grdRecentProject[row, 0];
+				prjDir = prjDir + "/" + grdRecentProject[row, 0];
 
 				if(System.IO.Directory.Exists(prjDir))
 				{
 					ArrayList recentList = AppUtil.GetConfig().GetRecentProjects();
 					// Paths are compared in upper case, so entries that differ only in letter case
 					// still match.
-					string project = (prjDir + "\\" + grdRecentProject[row, 0] + ".prj").ToUpper();
+					string project = (prjDir + "/" + grdRecentProject[row, 0] + ".prj").ToUpper();
 					for(int i=0; i<recentList.Count; i++)
 					{
 						string sz = ((RecentProject)recentList[i]).Path.ToUpper();

@@ -978,7 +978,7 @@ namespace TORNEVAN
 				// Layout is <path>\<name>\<name><extension>. Example: path C:\Work and name Shop
 				// give C:\Work\Shop\Shop plus the project extension. IsExists and RecentPath rely
 				// on this same shape.
-				_projectFile = path + @"\" + projectName + @"\" + projectName + AppUtil.GetMessage("ID_MF_PROJECT_EXTN");
+				_projectFile = path + @"/" + projectName + @"/" + projectName + AppUtil.GetMessage("ID_MF_PROJECT_EXTN");
 				switch (type)
 				{
 					// Only the PA-DA300 type is handled. Any other type creates nothing and shows
@@ -1633,7 +1633,7 @@ namespace TORNEVAN
 				// A missing help file is ignored silently.
 				if(File.Exists(AppUtil.HelpFilePath))
 				{
-					Process.Start(AppUtil.HelpFilePath);
+					Process.Start("xdg-open", "\"" + AppUtil.HelpFilePath + "\""); // Mono's shell execute opens no document
 				}
 			}
 			catch (Exception exc)
@@ -2010,7 +2010,7 @@ namespace TORNEVAN
 		public bool IsExists(string project, string path)
 		{
 			bool retValue = false;
-			string filePath = path + @"\" + project + @"\";
+			string filePath = path + @"/" + project + @"/";
 			string newpath = filePath + project + AppUtil.GetMessage("ID_MF_PROJECT_EXTN");
 			if (File.Exists(newpath))
 			{

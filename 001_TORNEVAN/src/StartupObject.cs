@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.IO.MemoryMappedFiles;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace TORNEVAN
@@ -18,6 +19,12 @@ namespace TORNEVAN
 		{
 			Environment.CurrentDirectory = Path.GetDirectoryName(Application.ExecutablePath);
 			SplashScreen.ShowSplashScreen();
+			// Mono's text drawing (libgdiplus/Pango) is not safe on two threads at once: a race on the shared
+			// default font crashes or draws boxes. The main window is built once the splash runs its message loop.
+			while (SplashScreen.SplashForm == null || !SplashScreen.SplashForm.IsHandleCreated)
+				Thread.Sleep(10);
+			SplashScreen.SplashForm.Invoke(new MethodInvoker(delegate { }));
+			DeviceChange.Start();
 			Application.Run(new MainForm());
 		}
 	}

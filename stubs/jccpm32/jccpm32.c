@@ -31,12 +31,13 @@ static void *(*m_image_loaded)(const char *), *(*m_class_from_name)(void *, cons
 static void *(*m_method)(void *, const char *, int), *(*m_invoke)(void *, void *, void **, void **);
 static void *(*m_field)(void *, const char *), *(*m_vtable)(void *, void *), (*m_static_get)(void *, void *, void *);
 static void *(*m_object_class)(void *), *(*m_unbox)(void *);
+static void *(*m_safe_enter)(void **), (*m_safe_exit)(void *, void **);
 
 static pthread_mutex_t mtx = PTHREAD_MUTEX_INITIALIZER;
 static pthread_cond_t cnd = PTHREAD_COND_INITIALIZER;
 static pthread_t worker;
 static Req *queue;
-static void *domain, *hwnd, *post_method, *xplat;
+static void *domain, *hwnd, *post_method, *xplat, *safe;
 static int initialized, stopping, connected, running, trace;
 static unsigned int next_id;
 
@@ -111,14 +112,15 @@ static long log_count(const char *path)
 static void post(Req *q, unsigned int result, const void *data, unsigned int size)
 {
 	JCCPResult *r = calloc(1, sizeof *r);
-	void *thread, *args[4], *exc = NULL, *ret, *drv = NULL;
+	void *args[4], *exc = NULL, *ret, *drv = NULL, *stack;
 	int msg = 0x8001; void *zero = NULL;
 	r->resultHeader.ulRequestID = q->id; r->resultHeader.ulServiceID = SERVICE_ID; r->resultHeader.ulCommandID = q->cmd;
 	r->ulResult = result;
 	if (size) { r->lpBuffer = malloc(size); memcpy(r->lpBuffer, data, size); r->ulBufferSize = size; }
 	if (trace) fprintf(stderr, "jccpm32: request %u command %u -> %u\n", q->id, q->cmd, result);
 	args[0] = &hwnd; args[1] = &msg; args[2] = &r; args[3] = &zero;
-	thread = m_thread_attach(domain);
+	m_safe_exit(safe, &stack);
+	m_thread_attach(domain); /* the domain of the latest JCCPInitialize */
 	ret = m_invoke(post_method, NULL, args, &exc);
 	if (exc || !ret || !*(unsigned char *)m_unbox(ret)) { free(r->lpBuffer); free(r); }
 	else if (xplat) {
@@ -126,7 +128,7 @@ static void post(Req *q, unsigned int result, const void *data, unsigned int siz
 		m_static_get(m_vtable(domain, xplat), f, &drv);
 		if (drv && (wake = m_method(m_object_class(drv), "WakeupMain", 0))) m_invoke(wake, drv, NULL, &exc);
 	}
-	m_thread_detach(thread);
+	safe = m_safe_enter(&stack);
 }
 
 /* The simulated PA-DA300 answering one request. */
@@ -180,13 +182,17 @@ static void device(Req *q)
 	}
 }
 
+/* The device thread is attached to the caller's domain while it runs, and outside post() it is in a GC safe region,
+   so a collection never waits for it (Mono's hybrid suspend otherwise hangs now and then). */
 static void *work(void *unused)
 {
 	Req *q;
+	void *stack, *thread = m_thread_attach(domain);
+	safe = m_safe_enter(&stack);
 	for (;;) {
 		pthread_mutex_lock(&mtx);
 		while (!queue && !stopping) pthread_cond_wait(&cnd, &mtx);
-		if (stopping) { pthread_mutex_unlock(&mtx); return NULL; }
+		if (stopping) { pthread_mutex_unlock(&mtx); m_safe_exit(safe, &stack); m_thread_detach(thread); return NULL; }
 		q = queue; queue = q->next;
 		pthread_mutex_unlock(&mtx);
 		device(q);
@@ -223,6 +229,7 @@ int JCCPInitialize(int bLog, void *hWnd)
 	SYM(m_method, "mono_class_get_method_from_name"); SYM(m_invoke, "mono_runtime_invoke");
 	SYM(m_field, "mono_class_get_field_from_name"); SYM(m_vtable, "mono_class_vtable");
 	SYM(m_static_get, "mono_field_static_get_value"); SYM(m_object_class, "mono_object_get_class"); SYM(m_unbox, "mono_object_unbox");
+	SYM(m_safe_enter, "mono_threads_enter_gc_safe_region_unbalanced"); SYM(m_safe_exit, "mono_threads_exit_gc_safe_region_unbalanced");
 	if (!m_domain_get || !m_invoke || !(img = m_image_loaded("System.Windows.Forms"))) return FAIL;
 	xplat = m_class_from_name(img, "System.Windows.Forms", "XplatUI");
 	if (!xplat || !(post_method = m_method(xplat, "PostMessage", 4))) return FAIL;

@@ -61,6 +61,8 @@ namespace Framework.Controls.MenuImage
 		private void OnDrawItem(object sender, DrawItemEventArgs e)
 		{
 			MenuItem item = (MenuItem)sender;
+			// Mono asks hidden items to draw as well, over their neighbours.
+			if (!item.Visible) return;
 			Graphics g = e.Graphics;
 			Rectangle r = e.Bounds;
 			bool selected = (e.State & DrawItemState.Selected) != 0;
@@ -102,6 +104,12 @@ namespace Framework.Controls.MenuImage
 				{
 					sf.Alignment = StringAlignment.Far;
 					g.DrawString(shortcut, SystemInformation.MenuFont, b, text, sf);
+				}
+				// The submenu arrow Windows adds to owner-drawn parents.
+				if (item.IsParent)
+				{
+					int x = r.Right - 12, y = r.Top + r.Height / 2;
+					g.FillPolygon(b, new Point[] { new Point(x, y - 4), new Point(x + 4, y), new Point(x, y + 4) });
 				}
 			}
 		}
