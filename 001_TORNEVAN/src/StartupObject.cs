@@ -19,11 +19,15 @@ namespace TORNEVAN
 		{
 			Environment.CurrentDirectory = Path.GetDirectoryName(Application.ExecutablePath);
 			SplashScreen.ShowSplashScreen();
-			// Mono's text drawing (libgdiplus/Pango) is not safe on two threads at once: a race on the shared
-			// default font crashes or draws boxes. The main window is built once the splash runs its message loop.
+			// Mono is not safe with windows on two threads at once (text drawing and X events race), so the
+			// splash shows for a while and fades out before the main window is built.
 			while (SplashScreen.SplashForm == null || !SplashScreen.SplashForm.IsHandleCreated)
 				Thread.Sleep(10);
-			SplashScreen.SplashForm.Invoke(new MethodInvoker(delegate { }));
+			SplashScreen splash = SplashScreen.SplashForm;
+			Thread.Sleep(1500);
+			SplashScreen.CloseForm();
+			while (!splash.IsDisposed)
+				Thread.Sleep(10);
 			DeviceChange.Start();
 			Application.Run(new MainForm());
 		}
