@@ -17,7 +17,7 @@ namespace Tests
 
 		public ProjectFileTests()
 		{
-			StartUi.NewWorkDir();
+			Ui.NewWorkDir();
 			_a = StartUi.Project("Alpha", new DateTime(2022, 1, 1));
 			_b = StartUi.Project("Beta", new DateTime(2021, 1, 1));
 		}

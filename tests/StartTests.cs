@@ -18,14 +18,6 @@ namespace Tests
 	{
 		private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
-		/// <summary>A fresh working folder; CONFIG.XML beside the exe is removed (it keeps the last run's folders).</summary>
-		public static string NewWorkDir()
-		{
-			string dir = Ui.NewWorkDir();
-			File.Delete(AppUtil.ConfigFilePath);
-			return dir;
-		}
-
 		public static MainForm Start()
 		{
 			MainForm form = new MainForm();
@@ -104,7 +96,7 @@ namespace Tests
 	/// <summary>Issue 4: the start, About and Help, Exit, the error log; CommonForm and OLBar routing.</summary>
 	public class StartTests
 	{
-		public StartTests() { StartUi.NewWorkDir(); }
+		public StartTests() { Ui.NewWorkDir(); }
 
 		[Fact]
 		public void StartListsEveryProjectNewestFirstAndRecentFromConfig()
