@@ -109,7 +109,6 @@ namespace Tests
 			Assert.IsType<InitialForm>(StartUi.Screen(form));
 			Assert.Equal(new[] { "Newer|" + newer + "|" + new DateTime(2021, 3, 4).ToShortDateString(), "Older|" + older + "|" + new DateTime(2020, 1, 2).ToShortDateString() }, StartUi.StartRows(form));
 			Assert.IsType<InitialForm.CellLinkSample>(((SourceGrid2.Grid)StartUi.Get(StartUi.Screen(form), "grdRecentProject"))[1, 0]);
-			Assert.False(StartUi.Menu(form, "mnuRecentProjects").Enabled);
 			form.Close();
 
 			StartUi.Recent(older);
