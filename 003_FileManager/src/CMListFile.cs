@@ -1,109 +1,18 @@
-using System;
-using System.IO;
-
 namespace FileManager
 {
 	//-------------------------------------------------------
 	///<remarks>
 	/// ＣＭリストファイル(CM.LST)操作クラス
 	///</remarks>
-	public class CMListFile
+	public class CMListFile : ListFile
 	{
-		/// <summary>
-		/// Path used by Save, SaveAs and Refresh; an empty string means no file is open.
-		/// </summary>
-		private String _fileName;
-		public INIFile CMList;
-
-		//-------------------------------------------------------
-		///<remarks>
-		///コンストラクタ
-		///</remarks>
-		public CMListFile()
+		public INIFile CMList
 		{
-			_fileName = "";
-			CMList = new INIFile();
+			get { return List; }
 		}
 
-		//-------------------------------------------------------
-		///<remarks>
-		///ファイルを開く（null・空文字は現在のファイルを読み直す）
-		///</remarks>
-		public bool Open(String fileName)
+		public CMListFile() : base("CMLIST_")
 		{
-			String strFileName = fileName;
-			if (strFileName == null || strFileName.Length == 0)
-			{
-				if (_fileName.Length == 0) return false;
-				strFileName = _fileName;
-			}
-			INIFile wList;
-			try
-			{
-				wList = INIFile.ReadIni(strFileName);
-			}
-			catch(Exception e)
-			{
-				throw new FileException(FileManagerUtil.GetMessage("CMLIST_OPEN_ERR"),e);
-			}
-			CMList = wList;
-			_fileName = strFileName;
-			return true;
-		}
-
-		//-------------------------------------------------------
-		///<remarks>
-		///上書き保存
-		///</remarks>
-		public bool Save()
-		{
-			if (_fileName.Length == 0) return false;
-			try
-			{
-				return INIFile.WriteIni(CMList, _fileName);
-			}
-			catch(Exception e)
-			{
-				throw new FileException(FileManagerUtil.GetMessage("CMLIST_SAVE_ERR"),e);
-			}
-		}
-
-		//-------------------------------------------------------
-		///<remarks>
-		///名前を付けて保存（現在のファイルに書いてからコピーする。開いているファイルは変わらない）
-		///</remarks>
-		public bool SaveAs(String fileName)
-		{
-			if ((fileName == null) || (fileName.Length == 0)) return false;
-			try
-			{
-				INIFile.WriteIni(CMList, _fileName);
-				FileInfo fi = new FileInfo(_fileName);
-				fi.CopyTo(fileName, true);
-				return (true);
-			}
-			catch(Exception e)
-			{
-				throw new FileException(FileManagerUtil.GetMessage("CMLIST_SAVEAS_ERR"),e);
-			}
-		}
-
-		//-------------------------------------------------------
-		///<remarks>
-		///ファイルを閉じる
-		///</remarks>
-		public void Close()
-		{
-			_fileName = "";
-		}
-
-		//-------------------------------------------------------
-		///<remarks>
-		///最新化
-		///</remarks>
-		public bool Refresh()
-		{
-			return Open(null);
 		}
 	}
 }
