@@ -33,7 +33,7 @@ namespace Tests
 				Ui.Answer(_main.Close, DialogResult.No);
 		}
 
-		private static int Run(string file, string args)
+		internal static int Run(string file, string args)
 		{
 			using (Process p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false }))
 			{

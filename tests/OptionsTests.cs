@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -44,10 +45,22 @@ namespace Tests
 
 		private static T C<T>(Form f, string name) { return (T)Get(f, name); }
 
-		// Opens Tools > Options; job runs on the dialog (a message shown before it, e.g. no serial port, is confirmed).
+		// Opens Tools > Options; job runs on the dialog once it has loaded (a message it shows while loading, e.g. no serial
+		// port, is confirmed first).
 		private List<string> Options(Action<Form> job, params object[] more)
 		{
-			object[] first = PortSettings.QueryCOMPorts().Count > 0 ? new object[] { job } : new object[] { DialogResult.OK, job };
+			Action<Form> loaded = f =>
+			{
+				Timer timer = new Timer { Interval = 50 };
+				timer.Tick += delegate
+				{
+					if (Application.OpenForms[Application.OpenForms.Count - 1] != f) return;
+					timer.Dispose();
+					job(f);
+				};
+				timer.Start();
+			};
+			object[] first = PortSettings.QueryCOMPorts().Count > 0 ? new object[] { loaded } : new object[] { loaded, DialogResult.OK };
 			return Ui.Answer(() => ((MenuItem)Get(_main, "mnuOptions")).PerformClick(), first.Concat(more).ToArray());
 		}
 
@@ -113,6 +126,37 @@ namespace Tests
 		}
 
 		private static string M(string id) { return AppUtil.GetMessage(id); }
+
+		[Fact]
+		public void NoSerialPortShowsTheMessageAndDisablesTheLine()
+		{
+			// This machine's UARTs are hidden while the test runs: each ttyS node's sysfs type reads 0, no UART.
+			string zero = Path.Combine(_dir, "zero");
+			File.WriteAllText(zero, "0\n");
+			List<string> types = Directory.GetFiles("/dev", "ttyS*").Select(d => "/sys/class/tty/" + Path.GetFileName(d) + "/type").Where(File.Exists).ToList();
+			foreach (string type in types)
+				Assert.Equal(0, DeviceAccessTests.Run("mount", "--bind " + zero + " " + type));
+			// ErrorLog shows its message only when it finds the running exe in the working folder, as the program's is.
+			File.Copy(Path.Combine(Application.StartupPath, Process.GetCurrentProcess().ProcessName + ".exe"), Path.Combine(_dir, Process.GetCurrentProcess().ProcessName + ".exe"));
+			try
+			{
+				Assert.Empty(PortSettings.QueryCOMPorts());
+				string[] port = null;
+				List<string> seen = Options(f =>
+				{
+					port = new[] { "cboPortName", "cboTransRate", "cboDataBits", "cboParity", "cboStopBits", "cboFlowCtrl" }
+						.Select(n => C<ComboBox>(f, n).Text + (C<ComboBox>(f, n).Enabled ? "" : " (off)")).ToArray();
+					C<Button>(f, "btnCancel").PerformClick();
+				});
+				Assert.Equal("TORNEVAN|" + M("ERR_OPTION_USB_DISCONNECT"), seen[1]);
+				Assert.Equal(new[] { "", " (off)", " (off)", " (off)", " (off)", " (off)" }, port);
+			}
+			finally
+			{
+				foreach (string type in types)
+					DeviceAccessTests.Run("umount", type);
+			}
+		}
 
 		[Fact]
 		public void OkAndApplySaveToConfigAndLastAfterRestart()
