@@ -63,6 +63,8 @@ namespace Tests
 			Environment.CurrentDirectory = dir;
 			// CONFIG.XML sits beside the exe (here the test dll): each test starts from the defaults.
 			File.Delete(TORNEVAN.AppUtil.ConfigFilePath);
+			// Mono's file dialogs open in the last folder they used, kept here; an earlier test's folder may be gone.
+			File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".mono", "mwf_config"));
 			return dir;
 		}
 	}
