@@ -584,13 +584,21 @@ namespace SourceGrid2
             if (e.Button != MouseButtons.Left || downRow < 0 || suppressClick || !HitTest(e.Location, out r, out c) || r != downRow || c != downColumn)
                 return;
             // Looked up again: focus handlers may have placed a new cell here on mouse down.
-            Position pos = Resolve(r, c);
+            ClickCell(Resolve(r, c), false);
+        }
+
+        /// <summary>Raises the cell's click or double click, then edits the cell now there if it edits on that.</summary>
+        private void ClickCell(Position pos, bool twice)
+        {
             CellVirtual cell = CellAt(pos.Row, pos.Column);
             if (cell == null)
                 return;
-            cell.OnClick(new PositionEventArgs(pos, cell));
+            if (twice)
+                cell.OnDoubleClick(new PositionEventArgs(pos, cell));
+            else
+                cell.OnClick(new PositionEventArgs(pos, cell));
             cell = CellAt(pos.Row, pos.Column);
-            if (pos == FocusCellPosition && HasMode(cell, EditableMode.SingleClick))
+            if (pos == FocusCellPosition && HasMode(cell, twice ? EditableMode.DoubleClick : EditableMode.SingleClick))
                 StartEdit(pos, cell, '\0');
         }
 
@@ -600,14 +608,7 @@ namespace SourceGrid2
             if (downRow < 0)
                 return;
             suppressClick = true;
-            Position pos = Resolve(downRow, downColumn);
-            CellVirtual cell = CellAt(pos.Row, pos.Column);
-            if (cell == null)
-                return;
-            cell.OnDoubleClick(new PositionEventArgs(pos, cell));
-            cell = CellAt(pos.Row, pos.Column);
-            if (pos == FocusCellPosition && HasMode(cell, EditableMode.DoubleClick))
-                StartEdit(pos, cell, '\0');
+            ClickCell(Resolve(downRow, downColumn), true);
         }
 
         protected override void OnMouseWheel(MouseEventArgs e)
