@@ -52,6 +52,14 @@ namespace Tests
 			return path;
 		}
 
+		/// <summary>Takes away a drive Mount made.</summary>
+		private void Unmount(string path)
+		{
+			Assert.Equal(0, Run("umount", path));
+			_mounts.Remove(path);
+			Directory.Delete(path);
+		}
+
 		private static bool Until(Func<bool> done, int ms = 5000)
 		{
 			for (Stopwatch w = Stopwatch.StartNew(); !done() && w.ElapsedMilliseconds < ms; System.Threading.Thread.Sleep(20))
@@ -105,12 +113,14 @@ namespace Tests
 
 		private static string[] Titles(DeviceAccess screen) { return Enumerable.Range(0, Tiles(screen).Count).Select(i => Tiles(screen)[i].Title).ToArray(); }
 
+		private static TileListItem Tile(DeviceAccess screen, string title) { return Tiles(screen)[Array.IndexOf(Titles(screen), title)]; }
+
 		private static List<string> Log(DeviceAccess screen) { return ((ListBox)ExternalControlTests.Get(screen, "lstLog")).Items.Cast<object>().Select(o => o.ToString()).ToList(); }
 
 		/// <summary>Picks the tile titled title and clicks Export (or Import), answering the prompt with OK.</summary>
 		private static List<string> Transfer(DeviceAccess screen, string title, string button)
 		{
-			Tiles(screen)[Array.IndexOf(Titles(screen), title)].Selected = true;
+			Tile(screen, title).Selected = true;
 			List<string> seen = Ui.Answer(() => ExternalControlTests.Click(screen, button), DialogResult.OK);
 			Until(() => ((Button)ExternalControlTests.Get(screen, "btnExport")).Enabled);
 			return seen;
@@ -128,16 +138,14 @@ namespace Tests
 			string[] titles = Titles(screen);
 			Assert.Equal(Device, titles[1]);
 			Assert.Contains(drive, titles);
-			Assert.Equal(Path.GetFileName(drive) + " (tmpfs)", Tiles(screen)[Array.IndexOf(titles, drive)].Description);
+			Assert.Equal(Path.GetFileName(drive) + " (tmpfs)", Tile(screen, drive).Description);
 			Assert.Same(Tiles(screen)[0], Tiles(screen).SelectedItem);
 
 			// A drive mounted or unmounted while the screen is open adds or drops its tile.
 			string second = Mount();
 			Assert.True(Until(() => Titles(screen).Contains(second)));
 			Assert.Equal(titles.Length + 1, Tiles(screen).Count);
-			Assert.Equal(0, Run("umount", second));
-			_mounts.Remove(second);
-			Directory.Delete(second);
+			Unmount(second);
 			Assert.True(Until(() => !Titles(screen).Contains(second)));
 			Assert.Equal(titles, Titles(screen));
 		}
@@ -202,10 +210,8 @@ namespace Tests
 			Assert.Equal(AppUtil.GetMessage("ID_NODEVICE"), Log(screen).Last());
 			Assert.Equal(AppUtil.GetMessage("ID_NODEVICE"), _main.StatusBar.Text);
 			// The drive's tile is picked, then the drive goes before the click.
-			Tiles(screen)[Array.IndexOf(Titles(screen), drive)].Selected = true;
-			Assert.Equal(0, Run("umount", drive));
-			_mounts.Remove(drive);
-			Directory.Delete(drive);
+			Tile(screen, drive).Selected = true;
+			Unmount(drive);
 			Ui.Answer(() => ExternalControlTests.Click(screen, "btnExport_Click"), DialogResult.OK);
 			Assert.Equal(string.Format(AppUtil.GetMessage("ID_INSERT_DISK"), drive), Log(screen).Last());
 		}

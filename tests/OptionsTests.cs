@@ -45,6 +45,13 @@ namespace Tests
 
 		private static T C<T>(Form f, string name) { return (T)Get(f, name); }
 
+		// The port, rate, data bits, parity, stop bits and flow control shown, each marked " (off)" when disabled.
+		private static string[] PortFields(Form f)
+		{
+			return new[] { "cboPortName", "cboTransRate", "cboDataBits", "cboParity", "cboStopBits", "cboFlowCtrl" }
+				.Select(n => C<ComboBox>(f, n).Text + (C<ComboBox>(f, n).Enabled ? "" : " (off)")).ToArray();
+		}
+
 		// Opens Tools > Options; job runs on the dialog once it has loaded (a message it shows while loading, e.g. no serial
 		// port, is confirmed first).
 		private List<string> Options(Action<Form> job, params object[] more)
@@ -96,8 +103,7 @@ namespace Tests
 				ListView list = C<ListView>(f, "listFileTypes");
 				shown = list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
 				listed = C<ComboBox>(f, "cboPortName").Items.Cast<object>().Select(o => o.ToString()).ToArray();
-				port = new[] { "cboPortName", "cboTransRate", "cboDataBits", "cboParity", "cboStopBits", "cboFlowCtrl" }
-					.Select(n => C<ComboBox>(f, n).Text + (C<ComboBox>(f, n).Enabled ? "" : " (off)")).ToArray();
+				port = PortFields(f);
 				applyAtStart = C<Button>(f, "btnApply").Enabled;
 				list.Items[1].Selected = true;
 				f.BeginInvoke((Action)(() =>
@@ -144,8 +150,7 @@ namespace Tests
 				string[] port = null;
 				List<string> seen = Options(f =>
 				{
-					port = new[] { "cboPortName", "cboTransRate", "cboDataBits", "cboParity", "cboStopBits", "cboFlowCtrl" }
-						.Select(n => C<ComboBox>(f, n).Text + (C<ComboBox>(f, n).Enabled ? "" : " (off)")).ToArray();
+					port = PortFields(f);
 					C<Button>(f, "btnCancel").PerformClick();
 				});
 				Assert.Equal("TORNEVAN|" + M("ERR_OPTION_USB_DISCONNECT"), seen[1]);
