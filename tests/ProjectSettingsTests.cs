@@ -329,13 +329,25 @@ namespace Tests
 			Click(Screen, "mnuFKDel");
 			Click(_main, "mnuPaste");
 			Assert.Equal("501", Text(fk, 1, 1));
-			Click(_main, "mnuCut");
+			ToolbarClick("tbtnCut");
 			Assert.Equal("", Text(fk, 1, 1));
 			ci.Focus();
+			Select(ci, 4, 4);
+			ToolbarClick("tbtnCopy");
 			Select(ci, 2, 2);
-			Call(_main, "tlbActions_ButtonClick", _main, new ToolBarButtonClickEventArgs((ToolBarButton)Get(_main, "tbtnPaste")));
+			ToolbarClick("tbtnPaste");
 			Assert.Equal("501", Text(ci, 2, 1));
 			Assert.True(Screen.IsDirty());
+		}
+
+		// A left click on a toolbar button as the windowing system delivers it, the focus change included.
+		private void ToolbarClick(string button)
+		{
+			Control bar = (Control)Get(_main, "tlbActions");
+			System.Drawing.Rectangle r = ((ToolBarButton)Get(_main, button)).Rectangle;
+			IntPtr at = (IntPtr)((r.Y + r.Height / 2) << 16 | (r.X + r.Width / 2));
+			Call(bar, "WndProc", Message.Create(bar.Handle, 0x201, (IntPtr)1, at)); // WM_LBUTTONDOWN
+			Call(bar, "WndProc", Message.Create(bar.Handle, 0x202, IntPtr.Zero, at)); // WM_LBUTTONUP
 		}
 
 		[Fact]

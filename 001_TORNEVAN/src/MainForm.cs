@@ -143,6 +143,8 @@ namespace TORNEVAN
                 Thread.CurrentThread.CurrentUICulture = japCulture;
                 Thread.CurrentThread.CurrentCulture = japCulture;
                 InitializeComponent();
+                // Mono's ToolBar takes the focus on a click; a Windows toolbar leaves it on the screen's grid.
+                typeof(Control).GetMethod("SetStyle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tlbActions, new object[] { ControlStyles.Selectable, false });
                 AppUtil.MDIForm = this;
                 AppUtil.ApplicationName = AppUtil.GetMessage("ID_MF_APPLICATION_NAME");
                 _objConfig = new ConfigFile();
