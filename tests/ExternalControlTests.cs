@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -57,7 +58,8 @@ namespace Tests
 			return replies;
 		}
 
-		static string Decoded { get { return AppUtil.GetMessage("ID_LOG_OP_RECORD") + ": " + AppUtil.GetMessage("ERR_LOG_UNKNOWN"); } }
+		// The error log's line for a command the device could not carry out without the table numbered table.
+		static string NoTable(int table) { return AppUtil.GetMessage("ID_LOG_ERROR") + ": " + string.Format(AppUtil.GetMessage("ERR_LOG_2E"), table); }
 
 		[Fact]
 		public void ScreenConnectsAndRunsTheClock()
@@ -92,9 +94,20 @@ namespace Tests
 				List<string> replies = Replies();
 				Assert.Equal(4, replies.FindAll(r => r == "200/1").Count);
 				Assert.Equal(2, replies.FindAll(r => r == "200/2").Count);
+				// Nothing was sent to the device yet: each key lacks the key table (1), the run the CM play lists (2).
 				Assert.Empty(Ui.Answer(() => Click(screen, "btnLogDisp_Click")));
-				// the connect and the six commands
-				Assert.Equal(7, LogList(form).Items.Count);
+				Assert.Equal(new[] { "001 " + NoTable(2), "002 " + NoTable(1), "005 " + NoTable(1) }, new[] { 0, 1, 4 }.Select(i => LogList(form).Items[i].ToString()));
+				Assert.Equal(5, LogList(form).Items.Count);
+
+				// With its tables the device plays: no new error, and its event log records the start.
+				string storage = Path.Combine(Environment.CurrentDirectory, "device", "STORAGE"), err = "", entry = "";
+				foreach (string table in new[] { "KEYCONF.DA3", "CM.DA3", "BGM.DA3" }) File.WriteAllText(Path.Combine(storage, table), "");
+				Assert.Equal(200, AppUtil.GetCommunication().ClearLog(ref err));
+				foreach (string handler in new[] { "btnF1_Click", "btnExecute_Click" }) Ui.Answer(() => Click(screen, handler));
+				Ui.Answer(() => Click(screen, "btnLogDisp_Click"));
+				Assert.Empty(LogList(form).Items);
+				Assert.Equal(200, AppUtil.GetCommunication().GetLogInformation(2, 1, ref entry, ref err));
+				Assert.Equal(AppUtil.GetMessage("ID_LOG_OP_RECORD") + ": " + AppUtil.GetMessage("EVT_LOG_410000"), entry);
 			}
 			finally { Ui.Answer(form.Close, DialogResult.No); }
 		}
@@ -107,7 +120,7 @@ namespace Tests
 			{
 				ExternalControl screen = Screen(form);
 				string err = "";
-				for (uint i = 0; i < 100; i++) Assert.Equal(200, AppUtil.GetCommunication().FunctionKey(1 + i % 4, ref err));
+				for (uint i = 0; i < 101; i++) Assert.Equal(200, AppUtil.GetCommunication().FunctionKey(1 + i % 4, ref err));
 				// Show log: 101 entries on the device, the first 100 read with the progress bar
 				ProgressBar bar = (ProgressBar)Get(screen, "prgLog");
 				Label progress = (Label)Get(screen, "lblProgress");
@@ -121,8 +134,8 @@ namespace Tests
 				Assert.False(bar.Visible);
 				ListBox list = LogList(form);
 				Assert.Equal(100, list.Items.Count);
-				Assert.Equal("001 " + Decoded, list.Items[0]);
-				Assert.Equal("100 " + Decoded, list.Items[99]);
+				Assert.Equal("001 " + NoTable(1), list.Items[0]);
+				Assert.Equal("100 " + NoTable(1), list.Items[99]);
 
 				// Save log: header line, save time, then the list
 				string file = Path.Combine(Environment.CurrentDirectory, "log.txt");
@@ -137,7 +150,7 @@ namespace Tests
 				Assert.Equal(AppUtil.GetMessage("ID_EX_DATE_TIME"), lines[0]);
 				DateTime saved;
 				Assert.True(DateTime.TryParse(lines[1], out saved));
-				Assert.Equal("100 " + Decoded, lines[101]);
+				Assert.Equal("100 " + NoTable(1), lines[101]);
 
 				// Clear log: Cancel on the prompt keeps everything, OK empties the device log and the list
 				Pump(100);

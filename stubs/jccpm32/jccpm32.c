@@ -1,5 +1,5 @@
 /* Stand-in for jccpm32.dll (the PA-DA300 communication driver) together with a simulated PA-DA300: its stored files and
-   log live in $JCCPM32_DEVICE_DIR (default $HOME/.jccpm32; empty or unusable = no device). Replies reach the window through Mono. */
+   logs live in $JCCPM32_DEVICE_DIR (default $HOME/.jccpm32; empty or unusable = no device). Replies reach the window through Mono. */
 #include <dlfcn.h>
 #include <pthread.h>
 #include <stdio.h>
@@ -14,8 +14,12 @@ enum { OK = 200, FAIL, INVALID_PARAMETER, BUSY, NOT_INITIALIZED, NOT_CONNECTED, 
        DOWNLOAD_NOT_PERMITTED, YMODEM_NORMAL_END, YMODEM_FILE_READ_ERROR, YMODEM_FILE_WRITE_ERROR };
 enum { CMD_FUNCKEY = 1, CMD_EXECUTE, CMD_LOGCOUNT, CMD_LOGINFO, CMD_CLEARLOG, CMD_RESET, CMD_CONNECT, CMD_DISCONNECT,
        CMD_SYSINFO, CMD_STATUS, CMD_TIME, CMD_SENDFILE = 13, CMD_RECEIVEFILE };
-/* log entry codes (byte 7, event numbering) of what the device was asked to do; parameter in bytes 8-9 */
-enum { LOG_RESET = 0x11, LOG_CONNECT = 0x31, LOG_START = 0x41, LOG_STOP = 0x42, LOG_FILE = 0x51, LOG_KEY = 0xA1 };
+/* The device's two logs: type 1 (file ERRLOG) records what failed on it, type 2 (file LOG) what it was asked to do.
+   Entry: level in byte 6 (1 operation record, 3 error), code in byte 7, parameter in bytes 8-9. */
+enum { LOG_ERROR = 1, LOG_EVENT, LEVEL_RECORD = 1, LEVEL_ERROR = 3 };
+enum { EVT_RESET = 0x11, EVT_CONNECT = 0x31, EVT_START = 0x41, EVT_STOP = 0x42, EVT_FILE = 0x51 };
+/* a received file it cannot store (category 3), a table file it needs and does not hold (the table number) */
+enum { ERR_WRITE = 0x24, ERR_TABLE_OPEN = 0x2E };
 #define SERVICE_ID 1
 #define LOG_MAX 1000
 
@@ -81,17 +85,19 @@ static const char *base_name(const char *p)
 
 static unsigned char bcd(int v) { return (unsigned char)((v / 10) << 4 | v % 10); }
 
-/* Appends a 16-byte entry: time (YY MM DD hh mm ss, BCD), level 1 (operation record), code, parameter high/low. */
-static void log_add(unsigned char code, unsigned int param)
+static void log_path(char *path, unsigned int type) { strcat(path, type == LOG_ERROR ? "/ERRLOG" : "/LOG"); }
+
+/* Appends a 16-byte entry to a log: time (YY MM DD hh mm ss, BCD), level, code, parameter high/low. */
+static void log_add(unsigned int type, unsigned char level, unsigned char code, unsigned int param)
 {
 	char path[4200]; unsigned char e[16] = { 0 }, *all; long n;
 	time_t t = time(NULL); struct tm tm; FILE *f;
 	if (!device_dir(path, NULL)) return;
-	strcat(path, "/LOG");
+	log_path(path, type);
 	localtime_r(&t, &tm);
 	e[0] = bcd(tm.tm_year % 100); e[1] = bcd(tm.tm_mon + 1); e[2] = bcd(tm.tm_mday);
 	e[3] = bcd(tm.tm_hour); e[4] = bcd(tm.tm_min); e[5] = bcd(tm.tm_sec);
-	e[6] = 1; e[7] = code; e[8] = (unsigned char)(param >> 8); e[9] = (unsigned char)param;
+	e[6] = level; e[7] = code; e[8] = (unsigned char)(param >> 8); e[9] = (unsigned char)param;
 	if ((f = fopen(path, "rb")) && (n = file_size(f)) >= LOG_MAX * 16 && (all = malloc(n))) {
 		n = (long)fread(all, 1, n, f) / 16 * 16;
 		fclose(f); f = fopen(path, "wb");
@@ -100,6 +106,19 @@ static void log_add(unsigned char code, unsigned int param)
 	}
 	if (f) fclose(f);
 	if ((f = fopen(path, "ab"))) { fwrite(e, 1, 16, f); fclose(f); }
+}
+
+/* Number of the first table from `first` on (1 KEYCONF.DA3, 2 CM.DA3, 3 BGM.DA3) not yet sent to the device, or 0. */
+static unsigned int missing_table(int first)
+{
+	static const char *tables[] = { "KEYCONF.DA3", "CM.DA3", "BGM.DA3" };
+	char dir[4096], path[8400]; int i;
+	device_dir(dir, "/STORAGE");
+	for (i = first; i < 3; i++) {
+		snprintf(path, sizeof path, "%s/%s", dir, tables[i]);
+		if (access(path, R_OK)) return i + 1;
+	}
+	return 0;
 }
 
 static long log_count(const char *path)
@@ -135,18 +154,25 @@ static void post(Req *q, unsigned int result, const void *data, unsigned int siz
 static void device(Req *q)
 {
 	char dir[4096], path[8400]; unsigned char b[16];
-	long n; FILE *f; int r;
+	long n; FILE *f; int r; unsigned int t;
 	if (mode_is("silent")) return;
 	if (!device_dir(dir, NULL)) { connected = 0; post(q, DEVICE_TIMEOUT, NULL, 0); return; }
-	snprintf(path, sizeof path, "%s/LOG", dir);
+	snprintf(path, sizeof path, "%s", dir);
+	log_path(path, q->arg);
 	switch (q->cmd) {
 	case CMD_CONNECT:
 		b[0] = !mode_is("deny");
-		if (b[0]) { connected = 1; log_add(LOG_CONNECT, 1); }
+		if (b[0]) { connected = 1; log_add(LOG_EVENT, LEVEL_RECORD, EVT_CONNECT, 1); }
 		post(q, OK, b, 1); break;
 	case CMD_DISCONNECT: connected = 0; post(q, OK, NULL, 0); break;
-	case CMD_FUNCKEY: log_add(LOG_KEY, q->arg); post(q, OK, NULL, 0); break;
-	case CMD_EXECUTE: running = q->arg; log_add(q->arg ? LOG_START : LOG_STOP, 1); post(q, OK, NULL, 0); break;
+	case CMD_FUNCKEY: /* a key plays what the key table assigns it, from a play-list table */
+		if ((t = missing_table(0))) log_add(LOG_ERROR, LEVEL_ERROR, ERR_TABLE_OPEN, t);
+		else log_add(LOG_EVENT, LEVEL_RECORD, EVT_START, q->arg);
+		post(q, OK, NULL, 0); break;
+	case CMD_EXECUTE:
+		if (q->arg && (t = missing_table(1))) log_add(LOG_ERROR, LEVEL_ERROR, ERR_TABLE_OPEN, t);
+		else { running = q->arg; log_add(LOG_EVENT, LEVEL_RECORD, q->arg ? EVT_START : EVT_STOP, 1); }
+		post(q, OK, NULL, 0); break;
 	case CMD_LOGCOUNT:
 		n = log_count(path); b[0] = (unsigned char)(n >> 8); b[1] = (unsigned char)n;
 		post(q, OK, b, 2); break;
@@ -156,15 +182,19 @@ static void device(Req *q)
 		fseek(f, (n - q->arg2) * 16, SEEK_SET);
 		r = fread(b, 1, 16, f) == 16; fclose(f);
 		post(q, r ? OK : DEVICE_FAIL, b, r ? 16 : 0); break;
-	case CMD_CLEARLOG:
-		if ((f = fopen(path, "wb"))) fclose(f);
-		post(q, f ? OK : DEVICE_FAIL, NULL, 0); break;
-	case CMD_RESET: running = 0; connected = 0; log_add(LOG_RESET, 1); post(q, OK, NULL, 0); break;
+	case CMD_CLEARLOG: /* the command names no type: both logs */
+		for (t = LOG_ERROR, r = OK; t <= LOG_EVENT; t++) {
+			snprintf(path, sizeof path, "%s", dir); log_path(path, t);
+			if ((f = fopen(path, "wb"))) fclose(f); else r = DEVICE_FAIL;
+		}
+		post(q, r, NULL, 0); break;
+	case CMD_RESET: running = 0; connected = 0; log_add(LOG_EVENT, LEVEL_RECORD, EVT_RESET, 1); post(q, OK, NULL, 0); break;
 	case CMD_SENDFILE:
 		device_dir(dir, "/STORAGE");
 		snprintf(path, sizeof path, "%s/%s", dir, base_name(q->s1));
 		r = copy_file(q->s1, path);
-		if (r == OK) log_add(LOG_FILE, 1);
+		if (r == OK) log_add(LOG_EVENT, LEVEL_RECORD, EVT_FILE, 1);
+		if (r == YMODEM_FILE_WRITE_ERROR) log_add(LOG_ERROR, LEVEL_ERROR, ERR_WRITE, 3);
 		post(q, r, NULL, 0); break;
 	case CMD_RECEIVEFILE:
 		device_dir(dir, "/STORAGE");
@@ -279,7 +309,6 @@ int JCCPFunctionKeyAsync(unsigned int funcKeyNo, unsigned int *id)
 	return funcKeyNo < 1 || funcKeyNo > 4 ? INVALID_PARAMETER : request(CMD_FUNCKEY, 1, funcKeyNo, 0, NULL, NULL, id);
 }
 
-/* One log on the device; types 1 and 2 only choose how the caller decodes it. */
 int JCCPGetLogCountAsync(unsigned int logType, unsigned int *id)
 {
 	return logType < 1 || logType > 2 ? INVALID_PARAMETER : request(CMD_LOGCOUNT, 1, logType, 0, NULL, NULL, id);
