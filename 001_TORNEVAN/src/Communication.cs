@@ -347,17 +347,17 @@ namespace TORNEVAN
 		}
 		
 		/// <summary>
-		/// Event entries use the same code and parameter layout as error entries. A parameter of
-		/// zero is reported as unknown whatever the code, and otherwise only the code selects the
+		/// Event entries use the same code and parameter layout as error entries. A nonzero
+		/// parameter is reported as unknown whatever the code, and otherwise only the code selects the
 		/// message.
 		/// </summary>
 		private string GetEventLog_str(byte code, byte paramHigh, byte paramLow)
 		{
 			ushort param = GetUSHORT(paramHigh, paramLow);
 
-			// This check comes before the switch, so even a known code with a zero parameter gives
+			// This check comes before the switch, so even a known code with a nonzero parameter gives
 			// the unknown text.
-			if(param == 0)
+			if(param != 0)
 				return 	AppUtil.GetMessage("EVT_LOG_UNKNOWN");
 
 			switch(code)
@@ -1094,6 +1094,12 @@ namespace TORNEVAN
 				uint requestID=0;
 
 				retVal = JCCPGetSystemInformationAsync(out requestID);
+
+				if(retVal != TORNEVAN.Communication.JCCP_SUCCESS)
+				{
+					GetErrorMessage(retVal,ref errMsg);
+					return retVal;
+				}
 				
 				if(!WaitForCommunicationEvent(20000)) //20 sec
 				{
@@ -1168,6 +1174,12 @@ namespace TORNEVAN
 				uint requestID=0;
 		
 				retVal = JCCPGetTimeNowAsync(out requestID);
+
+				if(retVal != TORNEVAN.Communication.JCCP_SUCCESS)
+				{
+					GetErrorMessage(retVal,ref errMsg);
+					return retVal;
+				}
 				
 				if(!WaitForCommunicationEvent(20000)) //20 sec
 				{

@@ -17,6 +17,7 @@ enum { CMD_FUNCKEY = 1, CMD_EXECUTE, CMD_LOGCOUNT, CMD_LOGINFO, CMD_CLEARLOG, CM
 /* The device's two logs: type 1 (file ERRLOG) records what failed on it, type 2 (file LOG) what it was asked to do.
    Entry: level in byte 6 (1 operation record, 3 error), code in byte 7, parameter in bytes 8-9. */
 enum { LOG_ERROR = 1, LOG_EVENT, LEVEL_RECORD = 1, LEVEL_ERROR = 3 };
+/* events carry parameter 0, as the event table lists them (0x410000: class start) */
 enum { EVT_RESET = 0x11, EVT_CONNECT = 0x31, EVT_START = 0x41, EVT_STOP = 0x42, EVT_FILE = 0x51 };
 /* a received file it cannot store (category 3), a table file it needs and does not hold (the table number) */
 enum { ERR_WRITE = 0x24, ERR_TABLE_OPEN = 0x2E };
@@ -162,16 +163,16 @@ static void device(Req *q)
 	switch (q->cmd) {
 	case CMD_CONNECT:
 		b[0] = !mode_is("deny");
-		if (b[0]) { connected = 1; log_add(LOG_EVENT, LEVEL_RECORD, EVT_CONNECT, 1); }
+		if (b[0]) { connected = 1; log_add(LOG_EVENT, LEVEL_RECORD, EVT_CONNECT, 0); }
 		post(q, OK, b, 1); break;
 	case CMD_DISCONNECT: connected = 0; post(q, OK, NULL, 0); break;
 	case CMD_FUNCKEY: /* a key plays what the key table assigns it, from a play-list table */
 		if ((t = missing_table(0))) log_add(LOG_ERROR, LEVEL_ERROR, ERR_TABLE_OPEN, t);
-		else log_add(LOG_EVENT, LEVEL_RECORD, EVT_START, q->arg);
+		else log_add(LOG_EVENT, LEVEL_RECORD, EVT_START, 0);
 		post(q, OK, NULL, 0); break;
 	case CMD_EXECUTE:
 		if (q->arg && (t = missing_table(1))) log_add(LOG_ERROR, LEVEL_ERROR, ERR_TABLE_OPEN, t);
-		else { running = q->arg; log_add(LOG_EVENT, LEVEL_RECORD, q->arg ? EVT_START : EVT_STOP, 1); }
+		else { running = q->arg; log_add(LOG_EVENT, LEVEL_RECORD, q->arg ? EVT_START : EVT_STOP, 0); }
 		post(q, OK, NULL, 0); break;
 	case CMD_LOGCOUNT:
 		n = log_count(path); b[0] = (unsigned char)(n >> 8); b[1] = (unsigned char)n;
@@ -188,12 +189,12 @@ static void device(Req *q)
 			if ((f = fopen(path, "wb"))) fclose(f); else r = DEVICE_FAIL;
 		}
 		post(q, r, NULL, 0); break;
-	case CMD_RESET: running = 0; connected = 0; log_add(LOG_EVENT, LEVEL_RECORD, EVT_RESET, 1); post(q, OK, NULL, 0); break;
+	case CMD_RESET: running = 0; connected = 0; log_add(LOG_EVENT, LEVEL_RECORD, EVT_RESET, 0); post(q, OK, NULL, 0); break;
 	case CMD_SENDFILE:
 		device_dir(dir, "/STORAGE");
 		snprintf(path, sizeof path, "%s/%s", dir, base_name(q->s1));
 		r = copy_file(q->s1, path);
-		if (r == OK) log_add(LOG_EVENT, LEVEL_RECORD, EVT_FILE, 1);
+		if (r == OK) log_add(LOG_EVENT, LEVEL_RECORD, EVT_FILE, 0);
 		if (r == YMODEM_FILE_WRITE_ERROR) log_add(LOG_ERROR, LEVEL_ERROR, ERR_WRITE, 3);
 		post(q, r, NULL, 0); break;
 	case CMD_RECEIVEFILE:
