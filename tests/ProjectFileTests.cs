@@ -125,7 +125,15 @@ namespace Tests
 			MainForm form = StartUi.Start();
 			form.LoadProject(_a);
 			ChangeScreen(form);
+			Assert.Equal(new[] { "TORNEVAN|" + AppUtil.GetMessage("ERR_MF_SAVE") }, Ui.Answer(() => form.LoadProject(_b), DialogResult.Cancel));
+			Assert.Equal("TORNEVAN - Alpha", form.Text);
 			Assert.Equal(new[] { "TORNEVAN|" + AppUtil.GetMessage("ERR_MF_SAVE") }, Ui.Answer(() => form.Close(), DialogResult.Cancel));
+			Assert.False(form.IsDisposed);
+			// A Yes whose save fails (SETUP.DA3 can't be written) keeps the program too.
+			string setup = Path.Combine(Path.GetDirectoryName(_a), "SETUP.DA3");
+			File.Delete(setup);
+			Directory.CreateDirectory(setup);
+			Assert.Equal(2, Ui.Answer(() => form.Close(), DialogResult.Yes, DialogResult.OK).Count);
 			Assert.False(form.IsDisposed);
 			Ui.Answer(() => form.Close(), DialogResult.No);
 			Assert.True(form.IsDisposed);

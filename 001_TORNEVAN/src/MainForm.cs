@@ -1050,11 +1050,11 @@ namespace TORNEVAN
 				// _projectFile are replaced by the new file.
 				Cursor.Current = Cursors.WaitCursor;
 				//save project to recentproject list..
-				UpdateRecentProjectList();
+				if (!UpdateRecentProjectList())
+					return;
 				StatusBar.Text = AppUtil.GetMessage("ID_MF_FILE_OPEN");
 				if (File.Exists(projectFileName))
 				{
-					_projectFile = projectFileName;
 					string projectType = string.Empty;
 					#region ** Get the project type of the project file being loaded **
 					XmlDocument doc = new XmlDocument();
@@ -1079,6 +1079,7 @@ namespace TORNEVAN
 									PADA300Project newProject = new PADA300Project();
 									if (newProject.Open(projectFileName))
 									{
+										_projectFile = projectFileName;
 										ActiveProject = newProject;
 										PopulateControls();
 										// A freshly opened project starts unchanged, so closing it
@@ -1275,8 +1276,8 @@ namespace TORNEVAN
 		/// </summary>
 		private bool Save()
 		{
-			// Only Cancel returns false. After Yes, the result of _activeForm.Save() decides only
-			// whether the screen is closed, not what this method returns.
+			// Cancel returns false. After Yes, a failed _activeForm.Save() also returns false and
+			// leaves the screen open.
 			bool retValue = true;
 			if (_activeForm != null)
 			{
@@ -1289,6 +1290,10 @@ namespace TORNEVAN
 						if (_activeForm.Save())
 						{
 							if (_isSwitching) _activeForm.FormClose();
+						}
+						else
+						{
+							retValue = false;
 						}
 					}
 					else if (dlgResult == DialogResult.No)
@@ -1687,8 +1692,8 @@ namespace TORNEVAN
 
 		/// <summary>
 		/// Saves the active screen, moves the open project to the top of the recent list, stores
-		/// the config and rebuilds the menu. It returns false only when the user cancels the save
-		/// prompt, and callers use that to abort new, close and exit.
+		/// the config and rebuilds the menu. It returns false when the user cancels the save
+		/// prompt or the screen's save fails, and callers use that to abort new, close and exit.
 		/// </summary>
 		private bool UpdateRecentProjectList()
 		{
