@@ -715,10 +715,11 @@ namespace TORNEVAN
 					fbDialog = new System.Windows.Forms.FolderBrowserDialog();
 
 				int selectedItem = listFileTypes.SelectedIndices[0];
-				DirectoryInfo curDirectory = new DirectoryInfo(listFileTypes.Items[selectedItem].SubItems[1].Text);
-				// A stored path that no longer exists would give the browser a useless start
-				// point, so the process's current directory is used instead.
-				if(curDirectory.Exists)
+				string curPath = listFileTypes.Items[selectedItem].SubItems[1].Text;
+				DirectoryInfo curDirectory = curPath.Trim().Length > 0 ? new DirectoryInfo(curPath) : null;
+				// A stored path that is empty or no longer exists would give the browser a useless
+				// start point, so the process's current directory is used instead.
+				if(curDirectory != null && curDirectory.Exists)
 				{
 					fbDialog.SelectedPath = listFileTypes.SelectedItems[0].SubItems[1].Text;
 				}
