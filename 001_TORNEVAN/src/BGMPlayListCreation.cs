@@ -511,6 +511,7 @@ namespace TORNEVAN
 				MessageBox.Show(this, AppUtil.GetMessage("ERR_PL_SAVE"), AppUtil.ApplicationName, 
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				ErrorLog.Write(LogType.FILE, ex.Message);
+				return false;
 			}
 			finally
 			{

@@ -507,6 +507,7 @@ namespace TORNEVAN {
             {
                 MessageBox.Show(this, AppUtil.GetMessage("ERR_PL_SAVE"), AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ErrorLog.Write(LogType.ERR, ex.Message);                
+                return false;
             }
             finally
             {

@@ -876,6 +876,7 @@ namespace TORNEVAN
 			catch (Exception ex)
 			{
 				HandleException(ex);
+				return false;
 			}
 			return true; 
 		}

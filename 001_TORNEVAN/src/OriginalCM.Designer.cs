@@ -798,6 +798,7 @@ namespace TORNEVAN
 			catch (Exception ex)
 			{
 				HandleException(ex);
+				EnableScreen(true);
 			}
 		}
 
@@ -1040,6 +1041,7 @@ namespace TORNEVAN
 			catch (Exception ex)
 			{
 				HandleException(ex);
+				return false;
 			}
 			return true;
 		}
@@ -2379,7 +2381,7 @@ namespace TORNEVAN
 		/// <summary>
 		/// Enables or disables the screen controls and the main form menus
 		/// </summary>
-		private void EnableScreen(bool screenStatus)
+		internal void EnableScreen(bool screenStatus)
 		{
 			if (screenStatus)
 			{

@@ -193,6 +193,7 @@ namespace TORNEVAN
             catch (Exception ex)
             {
                this._originalCmRef.HandleException(ex);
+               this._originalCmRef.EnableScreen(true);
             }
         }
 

@@ -1414,6 +1414,7 @@ namespace TORNEVAN
 			catch(Exception ex)
 			{
 				HandleException(ex);
+				return(false);
 			}
 			return(true);
 		}
