@@ -28,10 +28,10 @@ namespace TORNEVAN
 		public static string PlTuneVolKeyFmt		= "VOL_{0:000}";
 		public static string PlTuneBlankKeyFmt		= "BLANK_{0:000}";
         /// <summary>
-        /// Unlike the other formats this uses "0.000" with a dot, so this format string is not the
-        /// same as PlIdFmt.
+        /// Like PlIdFmt this zero-pads to three digits but adds a "P" prefix, so this format string
+        /// is not the same as PlIdFmt.
         /// </summary>
-        public const string PlNameFmt = "P{0.000}"; 
+        public const string PlNameFmt = "P{0:000}"; 
 		public const int CMUBound = 499;
 		public const int BGMLBound = 501;
 		public const int BGMUBound = 999;
@@ -113,7 +113,6 @@ namespace TORNEVAN
 
 		~PlayList()
 		{
-			_tunes.Clear();
 	  		_tunes		= null;
 	  		_plInfo		= null;
 		}
