@@ -397,7 +397,7 @@ namespace TORNEVAN
 			this.btnOk.AccessibleName = resources.GetString("btnOk.AccessibleName");
 			this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("btnOk.Anchor")));
 			this.btnOk.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnOk.BackgroundImage")));
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.btnOk.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("btnOk.Dock")));
 			this.btnOk.Enabled = ((bool)(resources.GetObject("btnOk.Enabled")));
 			this.btnOk.FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("btnOk.FlatStyle")));
