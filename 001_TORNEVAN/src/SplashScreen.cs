@@ -102,7 +102,11 @@ namespace TORNEVAN
             _oThread = new Thread(new ThreadStart(ShowForm));
             _oThread.IsBackground = true;
             _oThread.ApartmentState = ApartmentState.STA;
-            _oThread.Start();	
+            Thread oThread = _oThread;
+            oThread.Start();
+            // Wait until the thread has created the form, so that CloseForm and later calls see it.
+            while (_frmSplash == null && oThread.IsAlive)
+                Thread.Sleep(10);
 
 		}
 		public static SplashScreen SplashForm
