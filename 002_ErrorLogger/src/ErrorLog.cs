@@ -464,8 +464,8 @@ namespace ErrorLogger
 		}
 		
 		/// <summary>
-		/// Path.GetFullPath resolves the exe name against the current directory, so this relies on
-		/// that being the exe's folder.
+		/// The exe name is combined with the application's startup folder, so the current
+		/// directory does not matter.
 		/// </summary>
 		private static bool IsAssemblyDebugBuild()
 		{
@@ -475,7 +475,7 @@ namespace ErrorLogger
 			System.Diagnostics.Process thisProc = System.Diagnostics.Process.GetCurrentProcess();
 			
 			// Make assembly path from the process name.
-			string assemPath = thisProc.ProcessName+".exe";
+			string assemPath = Path.Combine(Application.StartupPath, thisProc.ProcessName+".exe");
 			
 			// Load the assembly into System.Reflection.Assembly.
 			System.Reflection.Assembly assem  = System.Reflection.Assembly.LoadFile(Path.GetFullPath(assemPath));
