@@ -26,7 +26,7 @@ namespace FileManager
         /// <summary> コンストラクタ </summary>
         public KeyFile()
         {
-            _fileName = null;
+            _fileName = "";
             Keys= new INIFile();
         }
 
@@ -156,8 +156,7 @@ namespace FileManager
             try
             {
                 // INI情報書き込み
-                INIFile.WriteIni(Keys, _fileName);
-                return true;
+                return INIFile.WriteIni(Keys, _fileName);
             }
             catch (Exception ex)
             {
