@@ -186,6 +186,7 @@ namespace FileManager
             // later Save writes the original file, not the copy.
             try
             {
+                if (_fileName.Length == 0) return INIFile.WriteIni(Keys, fileName);
                 // INI情報書き込み
                 INIFile.WriteIni(Keys, _fileName);
                 // ファイルのコピー

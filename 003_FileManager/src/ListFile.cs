@@ -82,6 +82,7 @@ namespace FileManager
 			if ((fileName == null) || (fileName.Length == 0)) return false;
 			try
 			{
+				if (_fileName.Length == 0) return INIFile.WriteIni(List, fileName);
 				INIFile.WriteIni(List, _fileName);
 				FileInfo fi = new FileInfo(_fileName);
 				fi.CopyTo(fileName, true);

@@ -110,6 +110,8 @@ namespace FileManager
 		    if ((fileName == null) || (fileName.Length == 0)) return false;
 			try
 			{			    
+			    // With no file open, the list is written straight to the new name.
+			    if (_fileName.Length == 0) return INIFile.WriteIni(PlayList, fileName);
 			    // Writes the list to the current file first, then copies it, so the current file
 			    // and the new one end up identical and the current name stays in use.
 			    INIFile.WriteIni(PlayList, _fileName);
