@@ -75,7 +75,7 @@ namespace FileManager
                     else if (Marshal.GetLastWin32Error() == 122) // Insufficient buffer
                         maxBuffer *= 10;
                     else
-                        Marshal.ThrowExceptionForHR(Marshal.GetLastWin32Error());
+                        Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
                     #endregion
                 }
                 finally
