@@ -149,7 +149,7 @@ namespace Tests
 			return file.PlayList;
 		}
 
-		// ---- issue 8: CM play lists ----
+		// ---- CM play lists ----
 
 		[Fact]
 		public void CmScreenListsTheProjectLists()
@@ -349,7 +349,7 @@ namespace Tests
 			Assert.Equal("AM/P010/2", Text(screen.grdPlayList, 3, 1) + "/" + Text(screen.grdPlayList, 10, 1) + "/" + Text(screen.grdPlayList, 10, 2));
 		}
 
-		// ---- issue 9: BGM play lists ----
+		// ---- BGM play lists ----
 
 		[Fact]
 		public void BgmScreenListsAndEditsLists501To999()

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 6: Save As, Close, Recent Projects, Delete, Exit with a project open; the recent-list rules.</summary>
+	/// <summary>Save As, Close, Recent Projects, Delete, Exit with a project open; the recent-list rules.</summary>
 	public class ProjectFileTests
 	{
 		private readonly string _a, _b;

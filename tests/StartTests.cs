@@ -93,7 +93,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>Issue 4: the start, About and Help, Exit, the error log; CommonForm and OLBar routing.</summary>
+	/// <summary>The start, About and Help, Exit, the error log; CommonForm and OLBar routing.</summary>
 	public class StartTests
 	{
 		public StartTests() { Ui.NewWorkDir(); }
