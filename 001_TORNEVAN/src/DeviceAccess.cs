@@ -261,7 +261,7 @@ namespace TORNEVAN
 				string msg = "";
 				// 200 is the only result treated as success. Any other code shows the returned
 				// message.
-				if(200 != com.SendFile(srcFile, ref msg))
+				if(Communication.JCCP_SUCCESS != com.SendFile(srcFile, ref msg))
 				{
 					AppUtil.MDIForm.StatusBar.Text = AppUtil.GetMessage("ID_EXP_FSEND_FAIL") + ":" + msg;
 					DisplayLog(AppUtil.GetMessage("ID_EXP_FSEND_FAIL") + ":" + msg);
@@ -290,7 +290,7 @@ namespace TORNEVAN
 				DisplayLog(srcFile);
 				Communication com = AppUtil.GetCommunication();
 				string msg = "";
-				if(200 != com.ReceiveFile(srcFile, destFile, ref msg))
+				if(Communication.JCCP_SUCCESS != com.ReceiveFile(srcFile, destFile, ref msg))
 				{
 					AppUtil.MDIForm.StatusBar.Text = msg;
 					DisplayLog(AppUtil.GetMessage("ID_EXP_FRCV_FAIL") + ":" + msg);
@@ -380,7 +380,7 @@ namespace TORNEVAN
 					ps.GetParity_uint(),
 					ps.GetFlowControl_uint(),
 					0,0, ref msg);
-				if(result != 200)
+				if(result != Communication.JCCP_SUCCESS)
 				{
 					AppUtil.MDIForm.StatusBar.Text = msg;
 					DisplayLog(msg);
@@ -503,7 +503,7 @@ namespace TORNEVAN
 								if(i==fileList.Count) 
 								{ 
 									AppUtil.MDIForm.StatusBar.Text = AppUtil.GetMessage("ID_RESET_COM"); 
-									if(200 != AppUtil.GetCommunication().SystemResetAsync(ref strSendMsg)) 
+									if(Communication.JCCP_SUCCESS != AppUtil.GetCommunication().SystemResetAsync(ref strSendMsg)) 
 									{ 
 										DisplayLog(strSendMsg); 
 										AppUtil.MDIForm.StatusBar.Text = strSendMsg;
@@ -523,7 +523,7 @@ namespace TORNEVAN
 								{ 
 									AppUtil.MDIForm.StatusBar.Text = AppUtil.GetMessage("ID_DISCONNECT_COM"); 
 									// disconnect from device
-									if(200 != AppUtil.GetCommunication().Disconnect(ref strSendMsg)) 
+									if(Communication.JCCP_SUCCESS != AppUtil.GetCommunication().Disconnect(ref strSendMsg)) 
 									{ 
 										AppUtil.MDIForm.StatusBar.Text = strSendMsg;
 									} 
@@ -642,7 +642,7 @@ namespace TORNEVAN
 						}
 						AppUtil.MDIForm.StatusBar.Text = AppUtil.GetMessage("ID_DISCONNECT_COM");
 						// Disconnect from device
-						if(200 != AppUtil.GetCommunication().Disconnect(ref strSendMsgs))
+						if(Communication.JCCP_SUCCESS != AppUtil.GetCommunication().Disconnect(ref strSendMsgs))
 						{
 							AppUtil.MDIForm.StatusBar.Text = strSendMsgs;
 						}

@@ -658,7 +658,7 @@ namespace TORNEVAN
 			BeforeDisconnect();
 			string ErrMsg = "";
 			AppUtil.MDIForm.StatusBar.Text = AppUtil.GetMessage("ID_DISCONNECT_COM");
-			if (200 != AppUtil.GetCommunication().Disconnect(ref ErrMsg))
+			if (Communication.JCCP_SUCCESS != AppUtil.GetCommunication().Disconnect(ref ErrMsg))
 			{
 				AppUtil.MDIForm.StatusBar.Text = ErrMsg;
 			}
@@ -845,7 +845,7 @@ namespace TORNEVAN
 				// Port parameters come from the saved port settings. A return value of 200 means
 				// success here, as in every communication call in this class.
 				long err = AppUtil.GetCommunication().Connect(DeviceName, (uint)settings.TransmissionRate, (uint)settings.DataBits, settings.GetStopBit_uint(), settings.GetParity_uint(), settings.GetFlowControl_uint(), 0, 0, ref errMsg);
-				if (err != 200)
+				if (err != Communication.JCCP_SUCCESS)
 				{
 					AppUtil.GetMainForm().StatusBar.Text = errMsg;
 					return false;
@@ -883,7 +883,7 @@ namespace TORNEVAN
 					Communication obj = AppUtil.GetCommunication();
 					AppUtil.GetMainForm().StatusBar.Text = AppUtil.GetMessage("ID_SENDING_KEY");
 					// The number passed matches the button, 1 to 4.
-					if (200 != obj.FunctionKey(1, ref errMsg))
+					if (Communication.JCCP_SUCCESS != obj.FunctionKey(1, ref errMsg))
 					{
 						AppUtil.GetMainForm().StatusBar.Text = errMsg;
 						MessageBox.Show(errMsg, AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -923,7 +923,7 @@ namespace TORNEVAN
 				{
 					Communication obj = AppUtil.GetCommunication();
 					AppUtil.GetMainForm().StatusBar.Text = AppUtil.GetMessage("ID_SENDING_KEY");
-					if (200 != obj.FunctionKey(2, ref errMsg))
+					if (Communication.JCCP_SUCCESS != obj.FunctionKey(2, ref errMsg))
 					{
 						AppUtil.GetMainForm().StatusBar.Text = errMsg;
 						MessageBox.Show(errMsg, AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -960,7 +960,7 @@ namespace TORNEVAN
 				{
 					Communication obj = AppUtil.GetCommunication();
 					AppUtil.GetMainForm().StatusBar.Text = AppUtil.GetMessage("ID_SENDING_KEY");
-					if (200 != obj.FunctionKey(3, ref errMsg))
+					if (Communication.JCCP_SUCCESS != obj.FunctionKey(3, ref errMsg))
 					{
 						AppUtil.GetMainForm().StatusBar.Text = errMsg;
 						MessageBox.Show(errMsg, AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -997,7 +997,7 @@ namespace TORNEVAN
 				{
 					Communication obj = AppUtil.GetCommunication();
 					AppUtil.GetMainForm().StatusBar.Text = AppUtil.GetMessage("ID_SENDING_KEY");
-					if (200 != obj.FunctionKey(4, ref errMsg))
+					if (Communication.JCCP_SUCCESS != obj.FunctionKey(4, ref errMsg))
 					{
 						AppUtil.GetMainForm().StatusBar.Text = errMsg;
 						MessageBox.Show(errMsg, AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1035,7 +1035,7 @@ namespace TORNEVAN
 					Communication obj = AppUtil.GetCommunication();
 					AppUtil.GetMainForm().StatusBar.Text = AppUtil.GetMessage("ID_SENDING_KEY");
 					// 1 starts the device and btnStop sends 0 to stop it; both go through Execute.
-					if (200 != obj.Execute(1, ref errMsg))
+					if (Communication.JCCP_SUCCESS != obj.Execute(1, ref errMsg))
 					{
 						AppUtil.GetMainForm().StatusBar.Text = errMsg;
 						MessageBox.Show(errMsg, AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1072,7 +1072,7 @@ namespace TORNEVAN
 				{
 					Communication obj = AppUtil.GetCommunication();
 					AppUtil.GetMainForm().StatusBar.Text = AppUtil.GetMessage("ID_SENDING_KEY");
-					if (200 != obj.Execute(0, ref errMsg))
+					if (Communication.JCCP_SUCCESS != obj.Execute(0, ref errMsg))
 					{
 						AppUtil.GetMainForm().StatusBar.Text = errMsg;
 						MessageBox.Show(errMsg, AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1114,7 +1114,7 @@ namespace TORNEVAN
 					Communication obj = AppUtil.GetCommunication();
 					AppUtil.GetMainForm().StatusBar.Text = AppUtil.GetMessage("ID_SENDING_KEY");
 					uint limit = 0;
-					if (200 != obj.GetLogCount(1, ref limit, ref errMsg))
+					if (Communication.JCCP_SUCCESS != obj.GetLogCount(1, ref limit, ref errMsg))
 					{
 						AppUtil.GetMainForm().StatusBar.Text = errMsg;
 						MessageBox.Show(errMsg, AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1150,7 +1150,7 @@ namespace TORNEVAN
 							lblProgress.Text = string.Format("( {0}/{1} )", logNo, limit);
 							prgLog.Value = (int)logNo;
 							string itemToBeLogged = "";
-							if (200 != obj.GetLogInformation(1, logNo, ref itemToBeLogged, ref errMsg))
+							if (Communication.JCCP_SUCCESS != obj.GetLogInformation(1, logNo, ref itemToBeLogged, ref errMsg))
 							{
 								AppUtil.GetMainForm().StatusBar.Text = errMsg;
 								MessageBox.Show(errMsg, AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1221,7 +1221,7 @@ namespace TORNEVAN
 					AppUtil.GetMainForm().StatusBar.Text = AppUtil.GetMessage("ID_SENDING_KEY");
 					// Clearing acts on the device's log; the list below is emptied afterwards,
 					// whether or not this call succeeded.
-					if (200 != obj.ClearLog(ref errMsg))
+					if (Communication.JCCP_SUCCESS != obj.ClearLog(ref errMsg))
 					{
 						AppUtil.GetMainForm().StatusBar.Text = errMsg;
 						MessageBox.Show(errMsg, AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);

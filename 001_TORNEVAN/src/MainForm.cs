@@ -825,7 +825,7 @@ namespace TORNEVAN
                 // strError.
                 long lResult = _objCommunication.Initialize(GetConfig().GetEnableLog(), ref strError);
                 this.Activate();
-                if (lResult != 200)
+                if (lResult != Communication.JCCP_SUCCESS)
                 {
                     StatusBar.Text = strError;
                     MessageBox.Show(strError, AppUtil.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1596,7 +1596,7 @@ namespace TORNEVAN
 					StatusBar.Text = AppUtil.GetMessage ("ID_DISCONNECT_COM");
 					if (_activeForm != null) _activeForm.BeforeDisconnect();
 					//Disconnect control is clicked.
-					if(200!=_objCommunication.Disconnect(ref msg))
+					if(Communication.JCCP_SUCCESS!=_objCommunication.Disconnect(ref msg))
 					{
 						StatusBar.Text = msg;
 					}

@@ -1399,7 +1399,7 @@ namespace TORNEVAN
 
                 // 200 is the only value treated as connected. Any other value puts the returned
                 // error text in the status bar and the log.
-                if (ret != 200)
+                if (ret != Communication.JCCP_SUCCESS)
                 {
                     AppUtil.MDIForm.StatusBar.Text = errMessage;
                     this.DisplayLog(errMessage);
@@ -1426,7 +1426,7 @@ namespace TORNEVAN
 
                 // Success is a return of 200. On any other value, the error text is handed back
                 // through errMessage.
-                if (200 != comm.SendFile(srcFile, ref errMsg))
+                if (Communication.JCCP_SUCCESS != comm.SendFile(srcFile, ref errMsg))
                 {
                     errMessage = errMsg;
                     return false;

@@ -1580,7 +1580,7 @@ namespace TORNEVAN
 						0,
 						0,
 						ref errMessage);
-				if (retStatus != 200)
+				if (retStatus != Communication.JCCP_SUCCESS)
 				{
 					AppUtil.MDIForm.StatusBar.Text = errMessage;
 					DisplayLog(errMessage);
@@ -1604,7 +1604,7 @@ namespace TORNEVAN
 			{
 				string messageStr = string.Empty;
 				Communication wComm = AppUtil.GetCommunication();
-				if (200 != wComm.SendFile(srcFile,  ref messageStr))
+				if (Communication.JCCP_SUCCESS != wComm.SendFile(srcFile,  ref messageStr))
 				{
 					errMessage = messageStr;
 					return false;
