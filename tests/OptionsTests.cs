@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -142,8 +141,6 @@ namespace Tests
 			List<string> types = Directory.GetFiles("/dev", "ttyS*").Select(d => "/sys/class/tty/" + Path.GetFileName(d) + "/type").Where(File.Exists).ToList();
 			foreach (string type in types)
 				Assert.Equal(0, DeviceAccessTests.Run("mount", "--bind " + zero + " " + type));
-			// ErrorLog shows its message only when it finds the running exe in the working folder, as the program's is.
-			File.Copy(Path.Combine(Application.StartupPath, Process.GetCurrentProcess().ProcessName + ".exe"), Path.Combine(_dir, Process.GetCurrentProcess().ProcessName + ".exe"));
 			try
 			{
 				Assert.Empty(PortSettings.QueryCOMPorts());
