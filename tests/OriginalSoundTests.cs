@@ -20,6 +20,9 @@ namespace Tests
 	public class OriginalSoundTests
 	{
 		private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+		[System.Runtime.InteropServices.DllImport("libc")]
+		private static extern int seteuid(uint euid);
 		private string _dir, K, Lib;
 		private MainForm _main;
 		private CommonForm _form;
@@ -356,6 +359,12 @@ namespace Tests
 				UseDrive(Path.Combine(_dir, "usb"));
 				Assert.Equal("TORNEVAN|" + AppUtil.GetMessage("ID_NO_IMPORT_PATH"), Ui.Answer(() => Click("btnImport_Click"), DialogResult.OK).Single());
 				Directory.CreateDirectory(dir);
+				// A folder the user may not read: the error is shown and the screen is usable again.
+				DeviceAccessTests.Run("chmod", "000 " + dir);
+				seteuid(65534);
+				try { Assert.Single(Ui.Answer(() => Click("btnImport_Click"))); }
+				finally { seteuid(0); DeviceAccessTests.Run("chmod", "755 " + dir); }
+				Assert.True(((Control)Get(_form, "btnImport")).Enabled);
 				if (k == "CM")
 				{
 					Wav(Path.Combine(dir, "CM000050.jav"), 22050, 2, 7, 1);

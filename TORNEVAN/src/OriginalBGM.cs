@@ -754,6 +754,7 @@ namespace TORNEVAN
             catch (Exception ex)
             {
                 HandleException(ex);
+                this.EnableScreen(true);
             }
         }
 

@@ -934,6 +934,7 @@ namespace TORNEVAN
 			catch (Exception ex)
 			{
 				HandleException(ex);
+				EnableScreen(true);
 			}
 		}
 
